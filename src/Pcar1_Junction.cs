@@ -1,0 +1,31 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Pcar1_Junction : MonoBehaviour
+{
+	public GameObject mySpeed;
+	public AudioClip myClip;
+	public float volumeMultiplier = 1.0f;
+	
+	public virtual void  OnTriggerEnter(Collider other)
+	{
+		// The match is by object name, so the trigger collider must be named exactly
+		// Junction_Trigger.
+		if ((((UnityEngine.Object) other).name == "Junction_Trigger")) {
+			CrossingJunction();
+		}
+	}
+	
+	public virtual void  CrossingJunction()
+	{
+		if (!((AudioSource) audio).isPlaying) {
+			((AudioSource) audio).PlayOneShot(myClip);
+			// Pitch and volume are set after the one-shot starts. Speed 30 gives 1.5, which means
+			// pitch 1.5 and volume of about 0.23 at multiplier 1.
+			var mySpeed = ((SetGlobalSpeed) this.mySpeed.GetComponent("SetGlobalSpeed")).globalSpeed / 20f;
+			((AudioSource) audio).pitch = Mathf.Clamp(mySpeed, 1, 1.5f);
+			((AudioSource) audio).volume = Mathf.Clamp(mySpeed * volumeMultiplier / 6.5f, (float)0, 1f);
+		}
+	}
+}
