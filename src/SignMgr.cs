@@ -170,7 +170,7 @@ public class SignMgr : MonoBehaviour {
 			}
 		}
 		foreach (Billboard bb in bbs.billboards) {
-			Texture2D currentTex = null;
+			Texture currentTex = null;
 			if (bb.controller && bb.activeEntry != null) {
 				BillboardTexture entryTex = bb.activeEntry.texture;
 				if (entryTex.tex2D == null) {

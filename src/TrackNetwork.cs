@@ -116,7 +116,7 @@ public class TrackNetwork : ScriptableObject, OneToManyQueryInterface {
 		
 		TrackSegment seg = new TrackSegment(splineIx, _nextSegid, fromJunc, fromConnName, toJunc, toConnName, dist);
 		// Segments are stored by spline name and index, and again by id.
-		_segments[new SegmentKey(spline.get_mayaName(), splineIx)] = seg;
+		_segments[new SegmentKey(spline.mayaName, splineIx)] = seg;
 		_segmentsById[_nextSegid++] = seg;
 		return seg;
 	}

@@ -20,7 +20,7 @@ public class TrackSegment {
 	public TrackSegment(int splineIx, int segid, TrackJunction fromJunc, string fromConnName, TrackJunction toJunc, string toConnName,
 			float dist) {
 		// The end distance must lie within the spline and must not come before the current start.
-		if (dist < 0 || !(dist <= _newSpline.get_length()))
+		if (dist < 0 || !(dist <= _newSpline.length))
 			throw new System.Exception("track segment start distance out of range");
 
 		if (!(dist >= _newStartDist))
@@ -47,7 +47,7 @@ public class TrackSegment {
 	}
 
 	public static void setSpline(ArcLengthSpline spline, float startDist) {
-		if (startDist < 0 || !(startDist <= spline.get_length()))
+		if (startDist < 0 || !(startDist <= spline.length))
 			throw new System.Exception("track segment start distance out of range");
 		_newSpline = spline;
 		_newStartDist = startDist;
