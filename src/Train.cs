@@ -153,7 +153,7 @@ public class Train {
 			float distFromSegStart = frontPos - rearDist;
 
 			rs.setSegPos(new SegmentPosition(seg, 
-				sbe.up ? segLen - distFromSegStart : distFromSegStart, sbe.up));
+				sbe.up ? distFromSegStart : segLen - distFromSegStart, sbe.up));
 
 			prev = rs;
 		}
