@@ -12,7 +12,7 @@ public class SignMgr : MonoBehaviour {
 	public bool wakeUp;
 	public GameObject billboardsGO;
 
-	private string AD_SITE_ROOT = "http://billboards.example";
+	public string AD_SITE_ROOT = "http://billboards.example";
 	private string BBS_CONFIG_FILENAME = "bbs.json";
 	private int DEFAULT_MIN_TTL = 5;
 

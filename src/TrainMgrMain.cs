@@ -98,8 +98,8 @@ public class TrainMgrMain : MonoBehaviour {
 	public int drawDepth = -1000;
 	
 	/// <summary>
-	/// Negative value makes the alpha rise when subtracted in OnGUI, so Start resets it to -1
-	/// before the fade begins.
+	/// Negative value makes the alpha fall when added in OnGUI, so Start resets it to -1 before the
+	/// fade begins.
 	/// </summary>
 	public float fadeDir = -1;
 
@@ -122,9 +122,9 @@ public class TrainMgrMain : MonoBehaviour {
 
 		if (_startedFadeSequence) //waits until the game actually starts
 		{
-			// With fadeDir at -1 this line adds fadeSpeed * deltaTime to the alpha, so it moves
-			// away from zero rather than toward it.
-			_alpha -= fadeDir * fadeSpeed * Time.deltaTime; 
+			// With fadeDir at -1 this line takes fadeSpeed * deltaTime off the alpha, so the
+			// overlay fades out.
+			_alpha += fadeDir * fadeSpeed * Time.deltaTime; 
 		}
 
 		// Clamped so GUI.color never gets an alpha outside 0..1.
@@ -154,7 +154,23 @@ public class TrainMgrMain : MonoBehaviour {
 		// Alpha starts at fully opaque; before this runs _alpha is 0, so OnGUI draws nothing for
 		// that first second.
 		_alpha = 1;
+		_doneFadeSequence=false;
 		_startedFadeSequence=true;	// Game loop will wait until the fade in of the overlay is complete before starting
+		
+		AppAnalytics.init();
+		AddAnalyticsListeners();
+		NotificationCenter.DefaultCenter().PostNotification(this, "SwitchPointsLeft");
+		yield return StartCoroutine(iapMgr.initIAP());
+		foreach (string iapName in new string[]{"orca_cave", "yeti_cave", "aqua_park"})
+			if (iapMgr.isPurchased(iapName))
+				enablePurchase(iapName);
+		StartCoroutine(signMgr.initAds());
+		StartCoroutine(signMgr.adService());
+		if (!Debugg._noIntro)
+			yield return StartCoroutine(introCamScript.StartSeqence(4.0f));
+		while (!_doneFadeSequence)
+			yield return null;
+		NotificationCenter.DefaultCenter().PostNotification(this, "StartedGame");
 	}
 	
 	public void Update(){

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>Loads the player's scene with the billing and analytics stand-ins emptied.</summary>
+public static class Game
+{
+	public const string NoAdSite = "http://127.0.0.1:9";
+
+	public static TrainMgrMain Load(string adSite = NoAdSite)
+	{
+		Unibiller.TestReset();
+		FlurryAndroid.calls.Clear();
+		GameScene.Build(adSite);
+		return Find<TrainMgrMain>("Managers/TrainManager");
+	}
+
+	/// <summary>Loads the scene and runs it until StartedGame has been posted.</summary>
+	public static TrainMgrMain Started(string adSite = NoAdSite)
+	{
+		TrainMgrMain mgr = Load(adSite);
+		for (int i = 0; i < 20 && !mgr.gameRunning; i++) SceneRunner.Run(0.5f);
+		return mgr;
+	}
+
+	public static T Find<T>(string path) { return GameObject.Find(path).GetComponent<T>(); }
+}
