@@ -344,18 +344,18 @@ public static class GameScene
 		trainMgr.orcaCaveGate = gates[0]; trainMgr.yetiCaveGate = gates[1]; trainMgr.aquaParkGate = gates[2];
 
 		Vector3 bbAt = TrackPoint("1Shape", 1, 300) + new Vector3(0, 8, -10);
-		Box("Billboards/Welcome", bbAt, new Vector3(8, 5, 1), false);
-		Billboard_Zoom zoom = Sound<Billboard_Zoom>("AdControls/Welcome");
-		GameObject bbClose = Go("Billboards/Welcome/Close");
+		Box("Billboards/Board", bbAt, new Vector3(8, 5, 1), false);
+		Billboard_Zoom zoom = Sound<Billboard_Zoom>("AdControls/Board");
+		GameObject bbClose = Go("Billboards/Board/Close");
 		bbClose.transform.localScale = Vector3.zero;
-		Box("Billboards/Welcome/Close", bbAt + new Vector3(3, 2, 0), Vector3.one, false);
-		BB_Close bbCloser = Sound<BB_Close>("Billboards/Welcome/Close");
+		Box("Billboards/Board/Close", bbAt + new Vector3(3, 2, 0), Vector3.one, false);
+		BB_Close bbCloser = Sound<BB_Close>("Billboards/Board/Close");
 		bbCloser.clickSound = Clip("click", 0.2f); bbCloser.adControlGO = zoom.gameObject;
 		zoom.trainMgr = trainMgr; zoom.adCloseGO = bbClose; zoom.startScale = Vector3.zero; zoom.endScale = Vector3.one;
-		zoom.adCamEnd = Go("AdControls/Welcome/CamEnd", bbAt + new Vector3(0, 0, -6)).transform; zoom.mainCam = mainCam.transform; zoom.mainCamGO = mainCam;
-		zoom.zoomSound = Clip("zoom"); zoom.camStartGO = Go("AdControls/Welcome/CamStart"); zoom.camEndGO = zoom.adCamEnd.gameObject; zoom.camEndFOV = 40;
+		zoom.adCamEnd = Go("AdControls/Board/CamEnd", bbAt + new Vector3(0, 0, -6)).transform; zoom.mainCam = mainCam.transform; zoom.mainCamGO = mainCam;
+		zoom.zoomSound = Clip("zoom"); zoom.camStartGO = Go("AdControls/Board/CamStart"); zoom.camEndGO = zoom.adCamEnd.gameObject; zoom.camEndFOV = 40;
 		zoom.IAP_ManagerGO = iapMgr.gameObject; zoom.mySpeedGO = speedGO;
-		Go("Billboards/Welcome").AddComponent<BillboardClicker>().adControlGO = zoom.gameObject;
+		Go("Billboards/Board").AddComponent<BillboardClicker>().adControlGO = zoom.gameObject;
 
 		BillboardCtrl prefab = With<BillboardCtrl>("Prefabs/Billboard", new Vector3(0, -1000, 0));
 		prefab.materialScript = Go("Prefabs/Billboard").AddComponent<BillboardMaterial>();

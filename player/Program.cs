@@ -12,7 +12,8 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
-		string adSite = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("AD_SITE_ROOT");
+		// "--ad-site FOLDER" starts the ad-site stand-in over FOLDER; otherwise an address may be given.
+		string adSite = args.Length > 1 && args[0] == "--ad-site" ? AdSite.Start(args[1]).Root : args.Length > 0 ? args[0] : null;
 		AppAnalytics.logToScreen = true;
 		GameScene.Build(adSite);
 		string line;
@@ -81,8 +82,8 @@ public static class Program
 
 	static string Value(object v)
 	{
+		if (v is Material m && m) return "Material(texture " + (m.mainTexture ? m.mainTexture.width + "x" + m.mainTexture.height : "none") + ", offset " + m.mainTextureOffset + ")";
 		if (v is UnityEngine.Object o) return o ? (o.name == "" ? o.GetType().Name : o.name) : "null";
-		if (v is Material m) return m.name;
 		if (v is Array a) return "[" + a.Length + "]";
 		if (v is float f) return f.ToString("0.###", CultureInfo.InvariantCulture);
 		return v == null ? "null" : v.ToString();

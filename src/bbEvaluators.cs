@@ -28,7 +28,7 @@ class BB_FloatExpression : BB_Expression {
 	public override object evaluate (object dflt) {
 		var ret = (float) dflt;
 		try {
-			ret = (float) base.evaluate(dflt);
+			ret = System.Convert.ToSingle(base.evaluate(dflt));
 		} catch (System.Exception ex) {
 			Debug.Log("Evaluating expression " + this.getName() + ": result not float");
 		}

@@ -22,4 +22,20 @@ public static class Game
 	}
 
 	public static T Find<T>(string path) { return GameObject.Find(path).GetComponent<T>(); }
+
+	/// <summary>A path in the checkout, found upwards from the test's folder.</summary>
+	public static string Repo(string relative)
+	{
+		for (string dir = System.AppContext.BaseDirectory; dir != null; dir = System.IO.Path.GetDirectoryName(dir))
+			if (System.IO.Directory.Exists(System.IO.Path.Combine(dir, "stubs")))
+				return System.IO.Path.Combine(dir, relative);
+		throw new System.IO.DirectoryNotFoundException(relative);
+	}
+
+	public static string TempDir()
+	{
+		string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "train-test-" + System.Guid.NewGuid().ToString("N"));
+		System.IO.Directory.CreateDirectory(dir);
+		return dir;
+	}
 }
