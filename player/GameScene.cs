@@ -195,7 +195,7 @@ public static class GameScene
 		for (int i = 0; i < 16; i++) nodal.nodalCamera[i] = Go("Cameras/Nodes/Node" + i, new Vector3(-20 * i, 15, -30)).transform;
 		Go("Cameras/Cam4").AddComponent<Pivot_cam_script>().camLookAtTarget = engine.transform;
 		Go("Cameras/Cam5").AddComponent<camera_target>().camLookAtTarget = engine.transform;
-		GameObject mainCam = Go("Main Camera");
+		GameObject mainCam = Go("MainCamera");
 		Camera1_script caveCams = With<Camera1_script>("Cameras/CaveState");
 		parent_camera parentCam = mainCam.AddComponent<parent_camera>();
 		mainCam.AddComponent<Camera>();
@@ -323,7 +323,7 @@ public static class GameScene
 			Go(ad + "/AppStoreIcon").AddComponent<MeshRenderer>();
 			icon.BillboardGO = Go("Billboards"); icon.textures = Texs("store", 2);
 			Go(ad + "/AppStoreIcon").transform.localScale = Vector3.zero;
-			GameObject close = Go(ad + "/Close");
+			GameObject close = Go(ad + "/Close", at + new Vector3(3, 2, 0));
 			close.transform.localScale = Vector3.zero;
 			Box(ad + "/Close", at + new Vector3(3, 2, 0), new Vector3(1, 1, 1), false);
 			AdClose adClose = Sound<AdClose>(ad + "/Close");
@@ -346,7 +346,7 @@ public static class GameScene
 		Vector3 bbAt = TrackPoint("1Shape", 1, 300) + new Vector3(0, 8, -10);
 		Box("Billboards/Board", bbAt, new Vector3(8, 5, 1), false);
 		Billboard_Zoom zoom = Sound<Billboard_Zoom>("AdControls/Board");
-		GameObject bbClose = Go("Billboards/Board/Close");
+		GameObject bbClose = Go("Billboards/Board/Close", bbAt + new Vector3(3, 2, 0));
 		bbClose.transform.localScale = Vector3.zero;
 		Box("Billboards/Board/Close", bbAt + new Vector3(3, 2, 0), Vector3.one, false);
 		BB_Close bbCloser = Sound<BB_Close>("Billboards/Board/Close");

@@ -64,7 +64,7 @@ public static class Program
 		SegmentPosition p = TrainMgrMain.train.getSegPos();
 		SetGlobalSpeed speed = GameObject.Find("Speed").GetComponent<SetGlobalSpeed>();
 		coalScript coal = GameObject.Find("Train/CoalWagon/Coal").GetComponent<coalScript>();
-		parent_camera cam = GameObject.Find("Main Camera").GetComponent<parent_camera>();
+		parent_camera cam = GameObject.Find("MainCamera").GetComponent<parent_camera>();
 		TrainMgrMain mgr = GameObject.Find("Managers/TrainManager").GetComponent<TrainMgrMain>();
 		return string.Format(CultureInfo.InvariantCulture, "t={0:F2} curve={1} seg={2} pos={3:F2} up={4} speed={5:F2} coal={6:F1} cam={7} running={8}",
 			Time.time, p.segment.getSpline().mayaName, p.segment.getSplineIx(), p.position, p.up, speed.globalSpeed, coal.coalLeft, cam.cameraIndex, mgr.gameRunning);
