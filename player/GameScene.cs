@@ -63,6 +63,7 @@ public static class GameScene
 		With<Debugg>("Debugg");
 		With<Gui_Manager>("Managers/GuiManager");
 		With<AppAnalytics>("Managers/Analytics");
+		With<PositionDirectionScript>("Managers/PositionDirection");
 		TrainMgrMain trainMgr = With<TrainMgrMain>("Managers/TrainManager");
 		trainMgr.fadeSpeed = 0.5f;
 		trainMgr.fadeTexture = Tex("fade");
@@ -288,13 +289,15 @@ public static class GameScene
 		Box("Triggers/Junction_Trigger", TrackPoint("1Shape", 0, 200), new Vector3(4, 4, 4), true);
 		Box("Triggers/YetiTrigger", TrackPoint("Shape5", 2, 150), new Vector3(6, 6, 6), true);
 		Box("Triggers/OrcaTrigger", TrackPoint("Shape3", 0, 60), new Vector3(6, 6, 6), true);
-		float[] nodeDists = { 60, 260, 460, 560, 660, 760, 860 };
-		int[] nodeNames = { 1, 2, 3, 5, 6, 7, 8 };
-		for (int i = 0; i < nodeDists.Length; i++) {
-			int ix = nodeDists[i] < 200 ? 0 : nodeDists[i] < 420 ? 1 : nodeDists[i] < 600 ? 2 : nodeDists[i] < 700 ? 3 : nodeDists[i] < 800 ? 4 : 5;
-			Box("Triggers/Nodal_cam" + nodeNames[i] + "_start", TrackPoint("1Shape", ix, nodeDists[i]), new Vector3(4, 4, 4), true);
-		}
-		Box("Triggers/Nodal_cam9_start", TrackPoint("Shape2", 0, 50), new Vector3(4, 4, 4), true);
+		// Each nodal camera's trigger stands where its track trigger (TrainMgrMain.NodalCamNUp) is.
+		Box("Triggers/Nodal_cam1_start", TrackPoint("1Shape", 4, 744.5f), new Vector3(4, 4, 4), true);
+		Box("Triggers/Nodal_cam2_start", TrackPoint("1Shape", 5, 825), new Vector3(4, 4, 4), true);
+		Box("Triggers/Nodal_cam3_start", TrackPoint("1Shape", 1, 300), new Vector3(4, 4, 4), true);
+		Box("Triggers/Nodal_cam5_start", TrackPoint("1Shape", 1, 395), new Vector3(4, 4, 4), true);
+		Box("Triggers/Nodal_cam6_start", TrackPoint("1Shape", 2, 500), new Vector3(4, 4, 4), true);
+		Box("Triggers/Nodal_cam7_start", TrackPoint("1Shape", 2, 556), new Vector3(4, 4, 4), true);
+		Box("Triggers/Nodal_cam8_start", TrackPoint("1Shape", 3, 631), new Vector3(4, 4, 4), true);
+		Box("Triggers/Nodal_cam9_start", TrackPoint("Shape3", 0, 47), new Vector3(4, 4, 4), true);
 		Box("Triggers/TunnelTrigger", TrackPoint("1Shape", 3, 680), new Vector3(6, 6, 6), true);
 		TriggerEnterTunnel tunnel = Sound<TriggerEnterTunnel>("Triggers/TunnelTrigger");
 		tunnel.Sound = Clip("tunnel"); tunnel.smoke = smoke.gameObject;

@@ -5,18 +5,19 @@ public static class Game
 {
 	public const string NoAdSite = "http://127.0.0.1:9";
 
-	public static TrainMgrMain Load(string adSite = NoAdSite)
+	public static TrainMgrMain Load(string adSite = NoAdSite, params string[] owned)
 	{
 		Unibiller.TestReset();
+		foreach (string item in owned) Unibiller.TestMarkOwned(item);
 		FlurryAndroid.calls.Clear();
 		GameScene.Build(adSite);
 		return Find<TrainMgrMain>("Managers/TrainManager");
 	}
 
 	/// <summary>Loads the scene and runs it until StartedGame has been posted.</summary>
-	public static TrainMgrMain Started(string adSite = NoAdSite)
+	public static TrainMgrMain Started(string adSite = NoAdSite, params string[] owned)
 	{
-		TrainMgrMain mgr = Load(adSite);
+		TrainMgrMain mgr = Load(adSite, owned);
 		for (int i = 0; i < 20 && !mgr.gameRunning; i++) SceneRunner.Run(0.5f);
 		return mgr;
 	}
