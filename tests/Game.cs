@@ -11,6 +11,7 @@ public static class Game
 		foreach (string item in owned) Unibiller.TestMarkOwned(item);
 		FlurryAndroid.calls.Clear();
 		GameScene.Build(adSite);
+		SceneRunner.CacheDir = TempDir();
 		return Find<TrainMgrMain>("Managers/TrainManager");
 	}
 
