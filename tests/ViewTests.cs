@@ -89,7 +89,7 @@ public class ViewTests
 		Press("Dashboard/TopButton5");
 		Assert.False(music.audio.isPlaying);
 		Press("Dashboard/TopButton6");
-		Assert.Equal("engine1", GameObject.Find("Train/Engine").renderer.material.mainTexture.name);
+		Assert.Equal("engine1", Game.Find<Renderer>("Train/Engine").material.mainTexture.name);
 		Press("Dashboard/TopButton7");
 		SceneRunner.Run(0.3f);
 		Assert.True(Game.Find<WebGuiScript>("Dashboard/WebGui").slideOut);

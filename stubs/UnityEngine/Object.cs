@@ -43,15 +43,13 @@ namespace UnityEngine
 			} else obj.destroyed = true;
 		}
 
-		public static Object Instantiate(Object original) { return Instantiate(original, Vector3.zero, Quaternion.identity); }
-
 		/// <summary>
 		/// Clones a GameObject with its children and components; references inside the clone that
 		/// point into the original's hierarchy are pointed at the clone.
 		/// </summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject src = original as GameObject ?? (original as Component)?.gameObject;
+			GameObject src = original as GameObject;
 			if (src == null) throw new ArgumentException("Instantiate: only scene objects can be cloned");
 			var map = new Dictionary<Object, Object>();
 			GameObject copy = CloneTree(src, null, map);
@@ -59,7 +57,7 @@ namespace UnityEngine
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			foreach (Component c in map.Values.OfType<Component>().ToList()) SceneRunner.Added(c);
-			return original is Component oc ? map[oc] : copy;
+			return copy;
 		}
 
 		static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map)
@@ -110,7 +108,6 @@ namespace UnityEngine
 		internal bool active = true;
 		public Transform transform;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -189,7 +186,6 @@ namespace UnityEngine
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Light light { get { return GetComponent<Light>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 	}
 
 	public class Component : Object
@@ -201,7 +197,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
-		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
 		public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
 
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
@@ -210,7 +205,6 @@ namespace UnityEngine
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 		public Light light { get { return GetComponent<Light>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
 
 		internal virtual object CloneComponent() { return MemberwiseClone(); }
 	}

@@ -75,7 +75,7 @@ namespace UnityEngine
 			Invoke(mb, "Awake");
 		}
 
-		public static IEnumerable<MonoBehaviour> Behaviours()
+		static IEnumerable<MonoBehaviour> Behaviours()
 		{
 			return objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<MonoBehaviour>()).Where(mb => !mb.destroyed).ToList();
 		}
