@@ -159,7 +159,6 @@ public class TrainMgrMain : MonoBehaviour {
 		
 		AppAnalytics.init();
 		AddAnalyticsListeners();
-		NotificationCenter.DefaultCenter().PostNotification(this, "SwitchPointsLeft");
 		yield return StartCoroutine(iapMgr.initIAP());
 		foreach (string iapName in new string[]{"orca_cave", "yeti_cave", "aqua_park"})
 			if (iapMgr.isPurchased(iapName))
