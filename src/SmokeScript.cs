@@ -37,6 +37,7 @@ public class SmokeScript : MonoBehaviour
 	public virtual void  GreenGoButton()
 	{
 		chugging = true;
+		idling = false;
 	}
 	
 	public virtual void  GreenGoButtonReleased()
@@ -81,8 +82,7 @@ public class SmokeScript : MonoBehaviour
 			}
 		}
 		
-		// This block runs after the chugging block, so while idling is still true from an earlier
-		// stop its values replace the chugging ones.
+		// Idling is cleared by the go button, so these values never replace the chugging ones.
 		if (idling) {
 			((ParticleEmitter) GetComponent("ParticleEmitter")).minEmission = defaultSmoke;
 			((ParticleEmitter) GetComponent("ParticleEmitter")).maxEmission = defaultSmoke;
