@@ -3,6 +3,7 @@
 // is whatever the player or a test injects through SceneRunner.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Net.Http;
 
@@ -73,7 +74,18 @@ namespace UnityEngine
 		public static string srcValue { get { return ""; } }
 		public static int streamedBytes { get { return 0; } }
 		public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
-		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
+		/// <summary>The machine's language from LANG (de_DE.UTF-8 gives German), as on a desktop; unset or unknown gives English.</summary>
+		public static SystemLanguage systemLanguage
+		{
+			get {
+				string code = (Environment.GetEnvironmentVariable("LANG") ?? "").Split('_', '.', '@')[0];
+				try {
+					if (code.Length >= 2 && Enum.TryParse(CultureInfo.GetCultureInfo(code).EnglishName.Split(' ')[0], out SystemLanguage language) && language != SystemLanguage.Unknown)
+						return language;
+				} catch (CultureNotFoundException) { }
+				return SystemLanguage.English;
+			}
+		}
 		public static int targetFrameRate { get { return 60; } }
 		public static string temporaryCachePath { get { return SceneRunner.CacheDir; } }
 		public static string unityVersion { get { return "stand-in"; } }
