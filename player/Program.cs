@@ -94,7 +94,7 @@ public static class Program
 		string[] parts = target.Split('.');
 		Component c = go.GetComponent(parts[0]) ?? throw new Exception("no component " + parts[0]);
 		FieldInfo f = c.GetType().GetField(parts[1]) ?? throw new Exception("no field " + parts[1]);
-		if (c is TrainMgrMain && f.Name.EndsWith("Enabled")) throw new Exception("an attraction is unlocked only by its purchase");
+		if (c is TrainMgrMain && f.Name.EndsWith("Enabled") || c is IAP_Mgr) throw new Exception("an attraction is unlocked only by its purchase");
 		object v = f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, CultureInfo.InvariantCulture);
 		f.SetValue(c, v);
 	}
