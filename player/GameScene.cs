@@ -88,7 +88,9 @@ public static class GameScene
 		}
 		GameObject engine = Go("Train/Engine");
 		SetGlobalSpeed speed = With<SetGlobalSpeed>("Speed");
-		speed.objAngle = engine;
+		// The engine pitches nose-up (+z) on a climb; turned about y, this child reads a climb as -z.
+		speed.objAngle = Go("Train/Engine/Incline");
+		speed.objAngle.transform.localEulerAngles = new Vector3(0, 180, 0);
 		GameObject speedGO = speed.gameObject;
 		RotatingPointer speedPointer = With<RotatingPointer>("Dashboard/SpeedPointer");
 		speedPointer.texture = Tex("needle"); speedPointer.originalSize = new Vector2(256, 256); speedPointer.offset = new Vector2(1000, 300);
@@ -111,7 +113,7 @@ public static class GameScene
 		Box("Train/Engine/Train_collider", Vector3.zero, new Vector3(2, 2, 2), false);
 		CoalTriggerScript coalTrigger = Sound<CoalTriggerScript>("Train/Engine/Train_collider");
 		coalTrigger.mySpeed = speedGO; coalTrigger.coalObj = coal.gameObject; coalTrigger.sound = Clip("shovel", 2);
-		coalTrigger.startVal = 0; coalTrigger.endVal = 100;
+		coalTrigger.startVal = 0; coalTrigger.endVal = 100; coalTrigger.iNduration = 2;
 		CameraTrigger camTrigger = Go("Train/Engine/Train_collider").AddComponent<CameraTrigger>();
 		Go("Train/PCar1").AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
 		Pcar1_Junction clank = Sound<Pcar1_Junction>("Train/PCar1");
@@ -136,8 +138,12 @@ public static class GameScene
 		Sound<ChangeTrackClatterPitch>("Train/Clatter").globalSpeed = speedGO;
 		BackgroundMusicVolume music = Sound<BackgroundMusicVolume>("Music");
 		music.globalSpeed = speedGO; music.musicTrack = Clips("music", 3, 120);
+		// Clatter and Music play on awake, as the scene's sources do.
+		Go("Train/Clatter").audio.clip = Clip("clatter"); Go("Train/Clatter").audio.loop = true; Go("Train/Clatter").audio.Play();
+		music.audio.clip = music.musicTrack[0]; music.audio.Play();
 		Sound<CreakScript>("Sounds/Creak").CreakSound = Clip("creak");
 		Go("Sounds/Underwater").AddComponent<AudioSource>().clip = Clip("underwater", 30);
+		Go("Sounds/Underwater").audio.loop = true;
 		Go("Sounds/Underwater").AddComponent<playUnderwater>();
 
 		// Dashboard.
@@ -165,6 +171,7 @@ public static class GameScene
 		NewRightGuiScript rightPanel = Gui<NewRightGuiScript>("Dashboard/RightPanel", Tex("rightPanel"));
 		rightPanel.unLitTexture = Tex("rightPanel"); rightPanel.greenLitTexture = Tex("rightGreen"); rightPanel.blueLitTexture = Tex("rightBlue"); rightPanel.bothLitTexture = Tex("rightBoth"); rightPanel.offset = new Vector2(727, 0);
 		Gui<CoalGuiScript>("Dashboard/NoCoalSign", Tex("noCoal"));
+		Go("Dashboard/NoCoalSign").GetComponent<GUITexture>().pixelInset = new Rect(312, 284, 400, 200);
 		RotatingPointer coalNeedle = With<RotatingPointer>("Dashboard/CoalPointer");
 		coalNeedle.texture = Tex("needle"); coalNeedle.originalSize = new Vector2(128, 128); coalNeedle.offset = new Vector2(1800, 300);
 		CoalPointerScript coalPointer = Go("Dashboard/CoalPointer").AddComponent<CoalPointerScript>();
@@ -289,15 +296,16 @@ public static class GameScene
 		Box("Triggers/Junction_Trigger", TrackPoint("1Shape", 0, 200), new Vector3(4, 4, 4), true);
 		Box("Triggers/YetiTrigger", TrackPoint("Shape5", 2, 150), new Vector3(6, 6, 6), true);
 		Box("Triggers/OrcaTrigger", TrackPoint("Shape3", 0, 60), new Vector3(6, 6, 6), true);
-		// Each nodal camera's trigger stands where its track trigger (TrainMgrMain.NodalCamNUp) is.
-		Box("Triggers/Nodal_cam1_start", TrackPoint("1Shape", 4, 744.5f), new Vector3(4, 4, 4), true);
-		Box("Triggers/Nodal_cam2_start", TrackPoint("1Shape", 5, 825), new Vector3(4, 4, 4), true);
+		// Each nodal camera's trigger stands 10 past its track trigger (TrainMgrMain.NodalCamNUp), so
+		// in reverse the engine at the rear meets it before PCar4 reaches the Down trigger there.
+		Box("Triggers/Nodal_cam1_start", TrackPoint("1Shape", 4, 754.5f), new Vector3(4, 4, 4), true);
+		Box("Triggers/Nodal_cam2_start", TrackPoint("1Shape", 5, 835), new Vector3(4, 4, 4), true);
 		Box("Triggers/Nodal_cam3_start", TrackPoint("1Shape", 1, 300), new Vector3(4, 4, 4), true);
-		Box("Triggers/Nodal_cam5_start", TrackPoint("1Shape", 1, 395), new Vector3(4, 4, 4), true);
-		Box("Triggers/Nodal_cam6_start", TrackPoint("1Shape", 2, 500), new Vector3(4, 4, 4), true);
-		Box("Triggers/Nodal_cam7_start", TrackPoint("1Shape", 2, 556), new Vector3(4, 4, 4), true);
-		Box("Triggers/Nodal_cam8_start", TrackPoint("1Shape", 3, 631), new Vector3(4, 4, 4), true);
-		Box("Triggers/Nodal_cam9_start", TrackPoint("Shape3", 0, 47), new Vector3(4, 4, 4), true);
+		Box("Triggers/Nodal_cam5_start", TrackPoint("1Shape", 1, 405), new Vector3(4, 4, 4), true);
+		Box("Triggers/Nodal_cam6_start", TrackPoint("1Shape", 2, 510), new Vector3(4, 4, 4), true);
+		Box("Triggers/Nodal_cam7_start", TrackPoint("1Shape", 2, 566), new Vector3(4, 4, 4), true);
+		Box("Triggers/Nodal_cam8_start", TrackPoint("1Shape", 3, 641), new Vector3(4, 4, 4), true);
+		Box("Triggers/Nodal_cam9_start", TrackPoint("Shape3", 0, 57), new Vector3(4, 4, 4), true);
 		Box("Triggers/TunnelTrigger", TrackPoint("1Shape", 3, 680), new Vector3(6, 6, 6), true);
 		TriggerEnterTunnel tunnel = Sound<TriggerEnterTunnel>("Triggers/TunnelTrigger");
 		tunnel.Sound = Clip("tunnel"); tunnel.smoke = smoke.gameObject;

@@ -51,11 +51,11 @@ public class BillboardTests
 		Play(site.Root, Game.TempDir(), 4f);
 		BillboardCtrl welcome = Board("Welcome");
 		string json = File.ReadAllText(Path.Combine(folder, "bbs.json"));
-		File.WriteAllText(Path.Combine(folder, "bbs.json"), json.Replace("\"version\": 1", "\"version\": 2").Replace("\"minTTL\": 30", "\"minTTL\": \"soon\""));
+		File.WriteAllText(Path.Combine(folder, "bbs.json"), json.Replace("\"version\": 1", "\"version\": 2").Replace("\"minTTL\": 30", "\"minTTL\": 30, \"colour\": \"'red'\""));
 		SceneRunner.Pause(false);
 		SceneRunner.Run(3f);
 		site.Stop();
-		Assert.Contains(SceneRunner.LogLines, l => l.StartsWith("Error validating") && l.Contains("bbs.json"));
+		Assert.Contains(SceneRunner.LogLines, l => l.StartsWith("Error validating") && l.Contains("bbs.json") && l.Contains("colour"));
 		Assert.Same(welcome, Board("Welcome"));
 		Assert.True(welcome);
 	}

@@ -37,17 +37,22 @@ public class DrivingTests
 	}
 
 	[Fact]
-	public void OnASlopeTheTrainDynamicsChangeTheSpeed()
+	public void AClimbSlowsTheTrainAndADescentSpeedsItUp()
 	{
 		Game.Started();
-		Hold("Dashboard/GreenButton", 1f);
+		Speed().inertia = 5;
+		Hold("Dashboard/GreenButton", 2f);
 		SceneRunner.Run(0.5f);
 		float flat = Speed().globalSpeed;
 		SceneRunner.Run(2f);
 		Assert.Equal(flat, Speed().globalSpeed);
 		TrainMgrMain.train.setSegPos(new SegmentPosition(TrainMgrMain.network.getSegmentByIx("AlpineTrainV1p4_Curves__curve_track_1Shape", 1), 120f, true));
-		SceneRunner.Run(10f);
-		Assert.NotEqual(flat, Speed().globalSpeed);
+		SceneRunner.Run(4f);
+		float climbed = Speed().globalSpeed;
+		Assert.True(climbed < flat - 0.5f);
+		TrainMgrMain.train.setSegPos(new SegmentPosition(TrainMgrMain.network.getSegmentByIx("AlpineTrainV1p4_Curves__curve_track_1Shape", 5), 20f, true));
+		SceneRunner.Run(4f);
+		Assert.True(Speed().globalSpeed > climbed + 0.5f);
 	}
 
 	[Fact]
@@ -102,7 +107,7 @@ public class DrivingTests
 		Assert.Equal(0f, coal.coalLeft);
 		Assert.False(Speed().haveCoal);
 		Assert.Single(FlurryAndroid.calls, c => c.eventName == "Game/NoMoreCoal");
-		Assert.True(sign.enabled);
+		Assert.True(sign.HitTest(new Vector3(512, 384, 0)));
 		Assert.InRange(Speed().globalSpeed, 9.9f, 10.05f);
 		Color flashing = icon.material.color;
 		SceneRunner.Run(0.5f);
@@ -116,7 +121,7 @@ public class DrivingTests
 		Assert.Equal(0f, Speed().globalSpeed);
 		SceneRunner.Run(2.5f);
 		Assert.True(Speed().haveCoal);
-		Assert.True(coal.coalLeft > 0f);
+		Assert.Equal(100f, coal.coalLeft, 2);
 		Assert.False(Game.Find<FlashIconColours>("Dashboard/CoalIcon").flash);
 		Assert.Equal(60 - (100 - coal.coalLeft) * 3, Game.Find<RotatingPointer>("Dashboard/CoalPointer").angle, 3);
 	}
@@ -130,6 +135,8 @@ public class DrivingTests
 		Assert.True(horn.isPlaying);
 		Assert.Equal("toot", horn.lastPlayed.name);
 		BackgroundMusicVolume music = Game.Find<BackgroundMusicVolume>("Music");
+		Assert.Equal("music0", music.audio.clip.name);
+		Assert.True(music.audio.isPlaying && GameObject.Find("Train/Clatter").audio.isPlaying);
 		SceneRunner.Touch(280, 60, 0, 0, TouchPhase.Began);
 		SceneRunner.Run(0.5f);
 		Assert.Equal(0, music.musicIndex);

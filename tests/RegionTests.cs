@@ -113,18 +113,15 @@ public class RegionTests
 		SetGlobalSpeed speed = Game.Find<SetGlobalSpeed>("Speed");
 		ParticleEmitter smoke = Game.Find<ParticleEmitter>("Train/Engine/Smoke");
 		GameObject go = GameObject.Find("Dashboard/GreenButton");
-		// From a stop the thin idle plume stands; coasting gives none; go while moving pulses.
+		// Stopped, the thin idle plume stands; holding go from there pulses; coasting gives none.
+		Assert.Equal(2f, smoke.maxEmission);
 		SceneRunner.MouseDown(go, 512, 384);
 		SceneRunner.Run(1f);
-		Assert.Equal(2f, smoke.maxEmission);
+		Assert.InRange(smoke.maxEmission, 5f, 30f);
 		Assert.Equal(speed.globalSpeed * SceneRunner.Step, Game.Find<Turn_Engine_Wheels>("Train/Engine").myAnimation.speed, 2);
 		SceneRunner.MouseUp(go);
 		SceneRunner.Frame();
 		Assert.Equal(0f, smoke.maxEmission);
-		SceneRunner.MouseDown(go, 512, 384);
-		SceneRunner.Run(0.5f);
-		Assert.InRange(smoke.maxEmission, 5.01f, 30f);
-		SceneRunner.MouseUp(go);
 
 		TrainMgrMain.train.setSegPos(new SegmentPosition(TrainMgrMain.network.getSegmentByIx("AlpineTrainV1p4_Curves__curve_track_1Shape", 1), 105f, true));
 		speed.globalSpeed = 60;
@@ -143,8 +140,16 @@ public class RegionTests
 		Assert.Equal("jump", orca.animation.lastPlayed);
 
 		Renderer text = Game.Find<Renderer>("Billboards/OrcaCaveAd/AdText");
-		Assert.Equal(new Vector2(0, -0.1f), text.material.mainTextureOffset);
 		Assert.Equal(0.022f, text.transform.localPosition.x, 4);
+		// The language row follows the machine's language; an unknown one takes the English row.
+		string lang = System.Environment.GetEnvironmentVariable("LANG");
+		try {
+			foreach ((string name, float row) in new[] { ("de_DE.UTF-8", -0.2f), ("xx_YY.UTF-8", -0.1f) }) {
+				System.Environment.SetEnvironmentVariable("LANG", name);
+				text.GetComponent<AdText>().Start();
+				Assert.Equal(new Vector2(0, row), text.material.mainTextureOffset);
+			}
+		} finally { System.Environment.SetEnvironmentVariable("LANG", lang); }
 		Assert.Equal("store0", Game.Find<Renderer>("Billboards/OrcaCaveAd/AppStoreIcon").material.mainTexture.name);
 	}
 }

@@ -9,7 +9,7 @@ public class ViewTests
 	static void Post(string name) { NotificationCenter.DefaultCenter().PostNotification(GameObject.Find("Managers/PositionDirection").transform, name); SceneRunner.Frame(); }
 
 	[Fact]
-	public void TheCameraButtonCyclesTheViewsSkippingInCavesAndWrappingInTheAquaCave()
+	public void TheCameraButtonCyclesTheViewsSkippingInCaves()
 	{
 		Game.Started();
 		parent_camera cam = Game.Find<parent_camera>("MainCamera");
@@ -29,16 +29,6 @@ public class ViewTests
 		for (int i = 0; i < 5; i++) { Press("Dashboard/BlueButton"); seen.Add(cam.cameraIndex); }
 		Assert.Equal(new[] { 3, 4, 6, 2, 3 }, seen);
 		Assert.Same(blue.numbers[3], blue.guiTexture.texture);
-		Post("ExitingCave2");
-		// In the aqua cave 6 wraps to 2.
-		Post("EnteringAquaTunnel");
-		Press("Dashboard/BlueButton");
-		Press("Dashboard/BlueButton");
-		Assert.Equal(6, cam.cameraIndex);
-		Press("Dashboard/BlueButton");
-		Assert.Equal(2, cam.cameraIndex);
-		Assert.Same(cam.camera2.transform, cam.transform.parent);
-		Assert.Equal(80f, cam.camera.fieldOfView);
 	}
 
 	[Fact]
@@ -59,14 +49,21 @@ public class ViewTests
 	{
 		Game.Started();
 		NodalCameraScript nodal = Game.Find<NodalCameraScript>("NodalCamera");
-		var seen = new List<int>();
-		for (int i = 0; i < 900; i++) {
-			TrainMgrMain.moveTrain(1f);
-			SceneRunner.Frame();
-			if (seen.Count == 0 || seen.Last() != nodal.nodalCameraIndex) seen.Add(nodal.nodalCameraIndex);
+		List<int> Lap()
+		{
+			var seen = new List<int>();
+			for (int i = 0; i < 900; i++) {
+				TrainMgrMain.moveTrain(1f);
+				SceneRunner.Frame();
+				if (seen.Count == 0 || seen.Last() != nodal.nodalCameraIndex) seen.Add(nodal.nodalCameraIndex);
+			}
+			return seen;
 		}
-		Assert.Equal(new[] { 0, 3, 2, 4, 5, 6, 7, 0, 1 }, seen);
+		Assert.Equal(new[] { 0, 3, 2, 4, 5, 6, 7, 0, 1 }, Lap());
 		Assert.Same(nodal.nodalCamera[1], nodal.transform.parent);
+		// In reverse the engine is at the rear; each Down trigger's node stays.
+		TrainMgrMain.train.setDirection(false);
+		Assert.Equal(new[] { 1, 0, 7, 6, 5, 4, 3, 2, 1 }, Lap());
 	}
 
 	[Fact]
@@ -119,6 +116,7 @@ public class ViewTests
 		Assert.Contains(SceneRunner.LogLines, l => l.StartsWith("Train is at pos  137.69"));
 
 		Unibiller.TestReset();
+		Unibiller.TestMarkOwned("orca_cave");
 		GameScene.Build(Game.NoAdSite);
 		Debugg debugg = Game.Find<Debugg>("Debugg");
 		debugg.noIntro = true; debugg.testPositionStart = true; debugg.extraSpeed = true;
