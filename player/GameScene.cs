@@ -140,7 +140,7 @@ public static class GameScene
 		music.globalSpeed = speedGO; music.musicTrack = Clips("music", 3, 120);
 		// Clatter and Music play on awake, as the scene's sources do.
 		Go("Train/Clatter").audio.clip = Clip("clatter"); Go("Train/Clatter").audio.loop = true; Go("Train/Clatter").audio.Play();
-		music.audio.clip = music.musicTrack[0]; music.audio.Play();
+		music.audio.clip = music.musicTrack[0]; music.audio.loop = true; music.audio.Play();
 		Sound<CreakScript>("Sounds/Creak").CreakSound = Clip("creak");
 		Go("Sounds/Underwater").AddComponent<AudioSource>().clip = Clip("underwater", 30);
 		Go("Sounds/Underwater").audio.loop = true;

@@ -158,5 +158,7 @@ public class DrivingTests
 		Assert.Equal(1f, GameObject.Find("Train/Clatter").audio.pitch);
 		Assert.Equal(0.3f, GameObject.Find("Train/Clatter").audio.volume, 2);
 		Assert.True(GameObject.Find("Train/Engine/Puffs").audio.isPlaying);
+		SceneRunner.Run(121f);
+		Assert.True(music.audio.isPlaying);
 	}
 }
