@@ -130,8 +130,8 @@ public class AdCamera : MonoBehaviour {
 			AppAnalytics.logEvent("IAP/Purchase", new Hashtable { {"name", IAPName}, {"purchased", iapMgr.purchased.ToString()}, {"result", iapMgr.getResult().ToString()} });
 			if (iapMgr.purchased)
 				yield return StartCoroutine( OpenCaveDoor());
-			else
-				HideCloseButton();
+			HideCloseButton();
+			HideAppButton();
 			
 			// The camera returns only after the gate animation finishes, so the player sees it
 			// open.
@@ -156,9 +156,12 @@ public class AdCamera : MonoBehaviour {
 		HideCloseButton();
 		HideAppButton();
 		
+		// Cleared before the move, so taps during it neither buy nor close again; makingIAP still
+		// keeps a new zoom out until the camera is back.
+		adCamZoomed = false;
+		
 		yield return StartCoroutine( MoveCam(mainCamGO, camStartGO.transform, camEndFOV, camStartFOV, 1.0f) );
 		
-		adCamZoomed = false;
 		iapMgr.makingIAP = false;
 		
 		RestartGame();

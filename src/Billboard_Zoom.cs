@@ -50,10 +50,11 @@ public class Billboard_Zoom : MonoBehaviour
 		if (adCamZoomed )
 		{
 			HideCloseButton ();
+			// Cleared before the move, so taps during it start no second move.
+			adCamZoomed = false;
 			// Reverses the zoom, going from the zoomed FOV back to the one saved when the
 			// billboard was tapped.
 			yield return StartCoroutine_Auto (MoveCam (mainCamGO, camStartGO.transform, camEndFOV, camStartFOV, 1f) );
-			adCamZoomed = false;
 			iapMgr.makingIAP = false;
 			RestartGame ();
 		}
@@ -94,8 +95,8 @@ public class Billboard_Zoom : MonoBehaviour
 		else
 		{
 			HideCloseButton ();
-			yield return StartCoroutine_Auto (MoveCam (mainCamGO, camStartGO.transform, camEndFOV, camStartFOV, 1f) );
 			adCamZoomed = false;
+			yield return StartCoroutine_Auto (MoveCam (mainCamGO, camStartGO.transform, camEndFOV, camStartFOV, 1f) );
 			iapMgr.makingIAP = false;
 			RestartGame ();
 		}

@@ -26,6 +26,7 @@ public class PurchaseTests
 		SceneRunner.Run(1.5f);
 		Assert.Equal(iapResult.FAILED, ad.iapMgr.getResult());
 		Assert.False(ad.adCamZoomed);
+		Assert.Equal(Vector3.zero, ad.appStoreIconGO.transform.localScale);
 		Assert.Equal(start, Camera().position);
 		Assert.True(mgr.gameRunning);
 		Assert.False(mgr.orcaCaveEnabled);
@@ -50,6 +51,9 @@ public class PurchaseTests
 		Assert.True(mgr.orcaCaveEnabled);
 		Assert.False(mgr.orcaCaveGate.activeSelf || mgr.orcaCaveBillboard.activeSelf);
 		Assert.True(mgr.gameRunning);
+		AdCamera ad = Game.Find<AdCamera>("AdControls/OrcaCave");
+		Assert.Equal(Vector3.zero, ad.adCloseGO.transform.localScale);
+		Assert.Equal(Vector3.zero, ad.appStoreIconGO.transform.localScale);
 		Assert.Equal("L", TrainMgrMain.network.getExitName((TrackJunctionOneToMany)TrainMgrMain.network.getJunction("TrackPoints_03")));
 	}
 
@@ -65,8 +69,11 @@ public class PurchaseTests
 		Assert.True(Game.Find<AdCamera>("AdControls/OrcaCave").adCamZoomed);
 		Assert.False(Game.Find<AdCamera>("AdControls/YetiCave").adCamZoomed);
 
+		// Taps on the ad during the way back neither buy nor start a second move.
 		Tap("Billboards/OrcaCaveAd/Close");
-		SceneRunner.Run(1.5f);
+		SceneRunner.Run(0.5f);
+		Tap("Billboards/OrcaCaveAd");
+		SceneRunner.Run(1f);
 		Assert.False(Game.Find<AdCamera>("AdControls/OrcaCave").adCamZoomed);
 		Assert.Equal(Vector3.zero, GameObject.Find("Billboards/OrcaCaveAd/Close").transform.localScale);
 		Assert.Equal(start, Camera().position);
@@ -101,7 +108,9 @@ public class PurchaseTests
 		Assert.False(mgr.gameRunning);
 		Assert.Equal(zoom.adCamEnd.position, Camera().position);
 		Tap("Billboards/Board/Close");
-		SceneRunner.Run(1.5f);
+		SceneRunner.Run(0.5f);
+		Tap("Billboards/Board");
+		SceneRunner.Run(0.6f);
 		Assert.False(zoom.adCamZoomed);
 		Assert.Equal(start, Camera().position);
 		Assert.True(mgr.gameRunning);
