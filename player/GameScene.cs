@@ -113,7 +113,7 @@ public static class GameScene
 		Box("Train/Engine/Train_collider", Vector3.zero, new Vector3(2, 2, 2), false);
 		CoalTriggerScript coalTrigger = Sound<CoalTriggerScript>("Train/Engine/Train_collider");
 		coalTrigger.mySpeed = speedGO; coalTrigger.coalObj = coal.gameObject; coalTrigger.sound = Clip("shovel", 2);
-		coalTrigger.startVal = 0; coalTrigger.endVal = 100; coalTrigger.iNduration = 2;
+		coalTrigger.startVal = 0; coalTrigger.endVal = 100;
 		CameraTrigger camTrigger = Go("Train/Engine/Train_collider").AddComponent<CameraTrigger>();
 		Go("Train/PCar1").AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
 		Pcar1_Junction clank = Sound<Pcar1_Junction>("Train/PCar1");

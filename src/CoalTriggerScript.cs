@@ -41,14 +41,14 @@ public class CoalTriggerScript : MonoBehaviour {
 	}
 		
 	/// <summary>
-	/// The startedRefueling flag keeps Update from starting a second coroutine during the 2 second
-	/// wait.
+	/// The startedRefueling flag keeps Update from starting a second coroutine during the wait,
+	/// which lasts as long as the iNduration lerp that Update runs.
 	/// </summary>
 	public virtual IEnumerator  Refuel (){
 		startedRefueling = true;
 		audio.PlayOneShot(sound);
 		t = 0;
-		yield return new WaitForSeconds (2);  
+		yield return new WaitForSeconds (iNduration);  
 		((SetGlobalSpeed)mySpeed.GetComponent(typeof(SetGlobalSpeed))).haveCoal = true;		
 		gotCoal =true;
 		startedRefueling = false;

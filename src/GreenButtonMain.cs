@@ -88,16 +88,16 @@ public class GreenButtonMain : MonoBehaviour {
 }
 	
 	/// <summary>
-	/// CancelInvoke only runs while the game is started; if "StoppedGame" arrives mid-press, the
-	/// repeating addSpeed keeps going.
+	/// The button is unlit and the repeating addSpeed cancelled even if "StoppedGame" arrived
+	/// mid-press; the release is posted only while the game is started.
 	/// </summary>
 	public virtual void OnMouseUp () {
+		this.guiTexture.texture = unLitTexture;
+		CancelInvoke("addSpeed");
 		if(gameStarted == true)
 		{
 			
-			this.guiTexture.texture = unLitTexture;
 			NotificationCenter.DefaultCenter().PostNotification(this, "GreenGoButtonReleased");
-			CancelInvoke("addSpeed");
 		}
 		
 	}

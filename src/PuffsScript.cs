@@ -33,7 +33,7 @@ public class PuffsScript : MonoBehaviour
 	
 	public virtual void  GreenGoButtonReleased()
 	{
-		onTheGas = true;
+		onTheGas = false;
 	}
 	
 	/// <summary>

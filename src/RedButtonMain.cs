@@ -81,11 +81,11 @@ public class RedButtonMain : MonoBehaviour {
 	}
 	
 	public virtual void OnMouseUp () {
+		this.guiTexture.texture = unLitTexture;
+		CancelInvoke("dropSpeed");
 		if(gameStarted == true)
 		{
-			this.guiTexture.texture = unLitTexture;
 			NotificationCenter.DefaultCenter().PostNotification(this, "RedStopReleased");
-			CancelInvoke("dropSpeed");
 		}
 	}
 	

@@ -30,8 +30,8 @@ public class Train {
 		_bufPtr = _bufCount = 0;
 		pushSegment(new SegBufEntry(spHead.segment, spHead.up));
 		_numSegments = 1;
-		_stock[0].setSegPos(spHead);
-		moveRear(_stock[0]);
+		getLeadVehicle().setSegPos(spHead);
+		moveRear(getLeadVehicle());
 	}
 
 	public virtual SegmentPosition getSegPos() { return getLeadVehicle().getSegPos(); }

@@ -34,6 +34,16 @@ public class DrivingTests
 		at = Lead().position;
 		SceneRunner.Run(1f);
 		Assert.Equal(at, Lead().position);
+
+		// Go released while a billboard zoom has stopped the game: the speed stops rising.
+		SceneRunner.MouseDown(GameObject.Find("Dashboard/GreenButton"), 512, 384);
+		SceneRunner.Run(0.5f);
+		SceneRunner.MouseDown(GameObject.Find("Billboards/Board"), 512, 384);
+		SceneRunner.Run(0.5f);
+		SceneRunner.MouseUp(GameObject.Find("Dashboard/GreenButton"));
+		float held = Speed().globalSpeed;
+		SceneRunner.Run(1f);
+		Assert.Equal(held, Speed().globalSpeed);
 	}
 
 	[Fact]
@@ -71,6 +81,9 @@ public class DrivingTests
 		Assert.False(Speed().directionForward);
 		Assert.Same(TrainMgrMain.PCar8, TrainMgrMain.train.getLeadVehicle());
 		Assert.Contains(FlurryAndroid.calls, c => c.eventName == "Controls/B");
+		// Placing the reversed train puts its lead, the last car, at the spot.
+		TrainMgrMain.train.setSegPos(new SegmentPosition(Lead().segment, 100f, Lead().up));
+		Assert.Equal(100f, Lead().position);
 		float at = TrainMgrMain.Engine.getSegPos().position;
 		Hold("Dashboard/GreenButton", 1f);
 		SceneRunner.Run(1f);
@@ -119,7 +132,7 @@ public class DrivingTests
 		for (int i = 0; i < 6000 && !(Lead().segment.getSplineIx() == 1 && Lead().position > 38f); i++) SceneRunner.Frame();
 		Hold("Dashboard/RedButton", 4.5f);
 		Assert.Equal(0f, Speed().globalSpeed);
-		SceneRunner.Run(2.5f);
+		SceneRunner.Run(5f);
 		Assert.True(Speed().haveCoal);
 		Assert.Equal(100f, coal.coalLeft, 2);
 		Assert.False(Game.Find<FlashIconColours>("Dashboard/CoalIcon").flash);
@@ -152,12 +165,14 @@ public class DrivingTests
 		GameObject.Find("Dashboard/RedButton").SendMessage("OnMouseUp");
 		Assert.False(brake.audio.isPlaying);
 		Assert.Equal(0f, music.audio.volume);
-		Hold("Dashboard/GreenButton", 2.5f);
+		SceneRunner.MouseDown(GameObject.Find("Dashboard/GreenButton"), 512, 384);
+		SceneRunner.Run(2.5f);
+		Assert.True(GameObject.Find("Train/Engine/Puffs").audio.isPlaying);
+		SceneRunner.MouseUp(GameObject.Find("Dashboard/GreenButton"));
 		SceneRunner.Run(0.2f);
 		Assert.Equal(0.5f, music.audio.volume);
 		Assert.Equal(1f, GameObject.Find("Train/Clatter").audio.pitch);
 		Assert.Equal(0.3f, GameObject.Find("Train/Clatter").audio.volume, 2);
-		Assert.True(GameObject.Find("Train/Engine/Puffs").audio.isPlaying);
 		SceneRunner.Run(121f);
 		Assert.True(music.audio.isPlaying);
 	}
