@@ -10,6 +10,9 @@ public class SealAnimScriptA : MonoBehaviour {
 
 	public float offSetTime;
 	
+	// Set while a slide is pending, so Update starts one coroutine at a time.
+	private bool sliding;
+	
 	public void Start () {
 		// The handlers below carry the same names as these notifications.
 		NotificationCenter.DefaultCenter().AddObserver(this, "EnteringCave2");
@@ -32,18 +35,21 @@ public class SealAnimScriptA : MonoBehaviour {
 	public IEnumerator sealSlideA () {
 		// Only slides inside cave 2 while no animation is playing.
 		if(!animation.isPlaying && inCaveState){
+			sliding = true;
 			yield return new WaitForSeconds(Random.value*2);
 			animation.Play("Slide");
 			NotificationCenter.DefaultCenter().PostNotification(this, "SealNoise");
 			yield return new WaitForSeconds(0.24f+Random.value);
 			NotificationCenter.DefaultCenter().PostNotification(this, "SlideSealB");
+			sliding = false;
 		}
 	}
 	
 	
 	public void Update () {
-		// Checked every frame. The coroutine checks the same condition again.
-		if(!animation.isPlaying && inCaveState)
+		// Checked every frame, but no new slide starts while one is pending. The coroutine checks the
+		// same condition again.
+		if(!animation.isPlaying && inCaveState && !sliding)
 			StartCoroutine(sealSlideA());
 	}	
 }

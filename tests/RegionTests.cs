@@ -9,6 +9,7 @@ public class RegionTests
 	static float Y(string path) { return GameObject.Find(path).transform.position.y; }
 	static bool Shown(string path) { return GameObject.Find(path).GetComponent<Renderer>().enabled; }
 	static bool Logged(string name, string method = "logEvent") { return FlurryAndroid.calls.Any(c => c.eventName == name && c.method == method); }
+	public class SlideCounter : MonoBehaviour { public int slides; public void SlideSealB() { slides++; } }
 
 	[Fact]
 	public void TheOrcaCaveSwitchesToTheCaveViewShowsTheOrcaAndTimesTheVisit()
@@ -37,6 +38,8 @@ public class RegionTests
 	public void TheYetiCaveShowsItsInsideFadesTheSpotlightAndTheSealsAndYetiComeAlive()
 	{
 		Game.Started(Game.NoAdSite, "yeti_cave");
+		SlideCounter counter = new GameObject("SlideCounter").AddComponent<SlideCounter>();
+		NotificationCenter.DefaultCenter().AddObserver(counter, "SlideSealB");
 		Press("Dashboard/RightButton");
 		Drive(440);
 		Assert.Contains("Should be Approaching cave 2 and hiding cave 1", SceneRunner.LogLines);
@@ -53,6 +56,7 @@ public class RegionTests
 		Assert.Equal("Slide", Game.Find<Animation>("Scenery/CaveTwoInner/SealA").lastPlayed);
 		Assert.Equal("Slide", Game.Find<Animation>("Scenery/CaveTwoInner/SealB").lastPlayed);
 		Assert.Equal("seal", GameObject.Find("Scenery/CaveTwoInner/SealVoice").audio.lastPlayed.name);
+		Assert.Equal(1, counter.slides);
 		bool yeti = Shown("Scenery/Yeti");
 		Assert.Equal(yeti ? 0f : -100f, Y("Scenery/Yeti"));
 
