@@ -304,7 +304,7 @@ public class TrackNetwork : ScriptableObject, OneToManyQueryInterface {
 					lodArray[lodIx] = new LOD(lod.get_vratio(), renders);
 				}
 				
-				lodGroup.SetLODS(lodArray);
+				lodGroup.SetLODs(lodArray);
 				lodGroup.RecalculateBounds();
 			}  // for piece
 		} // for segix

@@ -296,6 +296,9 @@ public struct SegmentPosition
 					rval  = dist;
 					break;
 				}
+				// Back where the search began: 'other' is not on this loop.
+				else if(currentSeg == segment && currentUp == up)
+					throw new Exception(errorString);
 				else
 					dist += currentSeg.getLength();
 			}

@@ -105,7 +105,7 @@ namespace UnityEngine
 	public class LODGroup : Component
 	{
 		public LOD[] lods = new LOD[0];
-		public void SetLODS(LOD[] scriptingLODs) { lods = scriptingLODs; }
+		public void SetLODs(LOD[] scriptingLODs) { lods = scriptingLODs; }
 		public void RecalculateBounds() { }
 	}
 
