@@ -54,10 +54,10 @@ public class ButtonOrangeScript : MonoBehaviour {
 			NotificationCenter.DefaultCenter().PostNotification(this, "HornButtonReleased") ;
 			//Sound effect
 			playTootSound();
-	
-			//The texture is still pressed, reset it
-			guiTexture.texture = unLitTexture ;
 		}
+	
+		//The texture is still pressed, reset it (a touch lights it even while the game is not running)
+		guiTexture.texture = unLitTexture ;
 	}
 	
 	public virtual void  playTootSound (){

@@ -265,9 +265,10 @@ public class SignMgr : MonoBehaviour {
 		Debug.Log("Writing cache file" + fsPath);
 		try {
 			Directory.CreateDirectory(Path.GetDirectoryName(fsPath));
-			BinaryWriter bw = new BinaryWriter(new FileStream(fsPath, FileMode.Create));
-			bw.Write(bytes);
-			bw.Close();  // required
+			using (BinaryWriter bw = new BinaryWriter(new FileStream(fsPath, FileMode.Create))) {
+				bw.Write(bytes);
+				bw.Close();  // required
+			}
 		} catch (System.Exception err) {
 			Debug.Log("Error writing file: " + err.Message);
 		}

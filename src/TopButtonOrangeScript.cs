@@ -74,6 +74,9 @@ public class TopButtonOrangeScript : MonoBehaviour {
 		
 	public virtual void OnMouseUp () {
 		
+		// A touch lights the button in Update, even while the game is not running; the release
+		// unlights it.
+		this.guiTexture.texture = unLitTexture;
 		if(myTrainMgr.gameRunning)
 		{
 			NotificationCenter.DefaultCenter().PostNotification(this, "OptionButtonReleased");

@@ -97,6 +97,8 @@ public class TopButtonScript : MonoBehaviour {
 	}
 	
 	public virtual void OnMouseUp () {
+		// A touch lights the button in Update; the release unlights it.
+		this.guiTexture.texture = unLitTexture;
 		NotificationCenter.DefaultCenter().PostNotification(this, "TopButtonReleased", buttonIndex);
 	}
 
