@@ -160,7 +160,7 @@ public class ArcLengthSpline
 		t             = TrainLibUtils.clampDouble(t, 0, L);
 		// Arc length is cut into pieces of size l_, each with its own cubic giving u from
 		// distance; t = 2.5 with l_ = 1 uses piece 2 at sect 0.5.
-		var    index  = (int)Mathf.FloorToInt((float)(t/l));
+		var    index  = Mathf.FloorToInt((float)(t/l));
 		var    sect   = t - index*l;
 		var    uCubic = (double[])((IList)cubic_coeffs)[index];
 		

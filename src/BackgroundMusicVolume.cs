@@ -25,13 +25,13 @@ public class BackgroundMusicVolume : MonoBehaviour
 		
 		
 		if ((musicIndex < 3)) {
-			((AudioSource) audio).clip = musicTrack[musicIndex];
-			((AudioSource) audio).Play();
+			audio.clip = musicTrack[musicIndex];
+			audio.Play();
 		}
 		
 		
 		if (((musicIndex == 3) && audio.isPlaying)) {
-			((AudioSource) audio).Stop();
+			audio.Stop();
 		}
 	}
 	
@@ -42,30 +42,30 @@ public class BackgroundMusicVolume : MonoBehaviour
 	public virtual void  TopButtonPressed(Notification notification)
 	{
 		if (RuntimeServices.EqualityOperator(notification.data, 2)) {
-			((AudioSource) audio).clip = musicTrack[0];
-			((AudioSource) audio).Play();
+			audio.clip = musicTrack[0];
+			audio.Play();
 		}
 		
 		
 		if (RuntimeServices.EqualityOperator(notification.data, 3)) {
-			((AudioSource) audio).clip = musicTrack[1];
-			((AudioSource) audio).Play();
+			audio.clip = musicTrack[1];
+			audio.Play();
 		}
 		
 		
 		if (RuntimeServices.EqualityOperator(notification.data, 4)) {
-			((AudioSource) audio).clip = musicTrack[2];
-			((AudioSource) audio).Play();
+			audio.clip = musicTrack[2];
+			audio.Play();
 		}
 		
 		
-		if ((RuntimeServices.EqualityOperator(notification.data, 5) && ((AudioSource) audio).isPlaying)) {
-			((AudioSource) audio).clip = musicTrack[0];
-			((AudioSource) audio).Stop();
+		if ((RuntimeServices.EqualityOperator(notification.data, 5) && audio.isPlaying)) {
+			audio.clip = musicTrack[0];
+			audio.Stop();
 		}
 		
 		
-		if ((RuntimeServices.EqualityOperator(notification.data, 7) && ((UnityEngine.Object)((Component) this).audio))) {
+		if ((RuntimeServices.EqualityOperator(notification.data, 7) && audio)) {
 			NotificationCenter.DefaultCenter().PostNotification(this, "SlideWebGui");
 		}
 	}
@@ -79,6 +79,6 @@ public class BackgroundMusicVolume : MonoBehaviour
 	{
 		// With factor 10, volume reaches its 0.5 cap at speed 5.
 		mySpeed = ((SetGlobalSpeed) globalSpeed.GetComponent("SetGlobalSpeed")).globalSpeed;
-		((AudioSource) audio).volume = Mathf.Clamp(mySpeed / factor, (float)0, 0.5f);
+		audio.volume = Mathf.Clamp(mySpeed / factor, 0, 0.5f);
 	}
 }

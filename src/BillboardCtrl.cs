@@ -30,7 +30,7 @@ public class BillboardCtrl : MonoBehaviour
 		_yDurations = yDurations;
 		_ix = 0;
 		// Example: with xIndex 1 of 2 columns, the x offset is 0.5.
-		_xOffset = (float)xIndex*1f/regions[1];
+		_xOffset = xIndex*1f/regions[1];
 		setTextureOffset(_ix);
 		// The texture is assigned last, so Seq only starts rolling once the scale, regions and
 		// durations are set.
@@ -63,7 +63,7 @@ public class BillboardCtrl : MonoBehaviour
 				yield return new WaitForSeconds(_yDurations[_ix]);
 				if (_rollDuration <= 0)
 				{
-					setTextureOffset((float)(_ix + 1));
+					setTextureOffset(_ix + 1);
 					yield return null;
 				}
 				else
@@ -74,7 +74,7 @@ public class BillboardCtrl : MonoBehaviour
 					{
 						// SmoothStep clamps at _ix+1, so the loop ends once the elapsed time
 						// reaches _rollDuration.
-						ix = Mathf.SmoothStep((float)_ix, (float)(_ix + 1), (Time.time - tStart) / _rollDuration);
+						ix = Mathf.SmoothStep(_ix, _ix + 1, (Time.time - tStart) / _rollDuration);
 						setTextureOffset(ix);
 						yield return null;
 					}

@@ -20,15 +20,15 @@ public class BrakeSoundScript : MonoBehaviour
 	/// </summary>
 	public virtual void  RedStopButton()
 	{
-		if (!((AudioSource) audio).isPlaying) {
-			((AudioSource) audio).Play();
+		if (!audio.isPlaying) {
+			audio.Play();
 		}
 	}
 	
 	public virtual void  RedStopReleased()
 	{
-		if (((AudioSource) audio).isPlaying) {
-			((AudioSource) audio).Stop();
+		if (audio.isPlaying) {
+			audio.Stop();
 		}
 	}
 	
@@ -37,6 +37,6 @@ public class BrakeSoundScript : MonoBehaviour
 		// This uses the averaged speed from PuffsScript, which equals the speed average over 30.
 		// With factor 1, full volume comes near speed 30.
 		myTrainSpeed = ((PuffsScript) myPuffSoundObj.GetComponent("PuffsScript")).myAveragedSpeed;
-		((AudioSource) audio).volume = Mathf.Clamp(myTrainSpeed / factor, (float)0, 1f);
+		audio.volume = Mathf.Clamp(myTrainSpeed / factor, 0, 1f);
 	}
 }

@@ -34,7 +34,7 @@ public class ChangeChuffingPitch : MonoBehaviour
 		// The sum over 80 is the average over about 26.7. A steady speed of 27 gives a pitch of
 		// about 1.0, clamped to 0.9–1.3.
 		mySpeed = (reading1 + reading2 + reading3) / 80;
-		((AudioSource) audio).pitch = Mathf.Clamp(mySpeed, 0.9f, 1.3f);
+		audio.pitch = Mathf.Clamp(mySpeed, 0.9f, 1.3f);
 		index++;
 	}
 }

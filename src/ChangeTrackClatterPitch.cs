@@ -16,7 +16,7 @@ public class ChangeTrackClatterPitch : MonoBehaviour
 	{
 		// Speed 20 gives pitch 2 and full volume. Below speed 10, pitch stays at 1.
 		mySpeed = ((SetGlobalSpeed) globalSpeed.GetComponent("SetGlobalSpeed")).globalSpeed / 10;
-		((AudioSource) audio).pitch = Mathf.Clamp(mySpeed, 1, 3);
-		((AudioSource) audio).volume = Mathf.Clamp(mySpeed / 2f, 0, 1);
+		audio.pitch = Mathf.Clamp(mySpeed, 1, 3);
+		audio.volume = Mathf.Clamp(mySpeed / 2f, 0, 1);
 	}
 }

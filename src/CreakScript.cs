@@ -17,8 +17,8 @@ public class CreakScript : MonoBehaviour
 	/// </summary>
 	public virtual void  Creak()
 	{
-		if (!((AudioSource) audio).isPlaying) {
-			((AudioSource) audio).PlayOneShot(CreakSound);
+		if (!audio.isPlaying) {
+			audio.PlayOneShot(CreakSound);
 		}
 	}
 }

@@ -30,10 +30,10 @@ public class OrcaBabySong : MonoBehaviour
 	/// </summary>
 	public virtual void  orcaBabyTalk()
 	{
-		if ((orcaSounds && !((AudioSource) audio).isPlaying)) {
+		if ((orcaSounds && !audio.isPlaying)) {
 			// Integer Range gives 0–4, so Sound needs five clips.
 			var rand1 = UnityEngine.Random.Range(0, 5);
-			((AudioSource) audio).PlayOneShot(Sound[rand1]);
+			audio.PlayOneShot(Sound[rand1]);
 		}
 	}
 }

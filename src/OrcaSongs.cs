@@ -19,7 +19,7 @@ public class OrcaSongs : MonoBehaviour
 	
 	public virtual void  Start()
 	{
-		myAnimation = ((Animation) animation)["Swim"];
+		myAnimation = animation["Swim"];
 		// The swim clip plays at a fixed 0.61 rate, independent of train speed.
 		myAnimation.speed = 0.61f;
 	}
@@ -39,10 +39,10 @@ public class OrcaSongs : MonoBehaviour
 	/// </summary>
 	public virtual void  orcaTalk()
 	{
-		if ((orcaSounds && !((AudioSource) audio).isPlaying)) {
+		if ((orcaSounds && !audio.isPlaying)) {
 			// Integer Range gives 0–4, so Sound needs five clips.
 			var rand1 = UnityEngine.Random.Range(0, 5);
-			((AudioSource) audio).PlayOneShot(Sound[rand1]);
+			audio.PlayOneShot(Sound[rand1]);
 		}
 	}
 }

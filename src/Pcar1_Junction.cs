@@ -12,20 +12,20 @@ public class Pcar1_Junction : MonoBehaviour
 	{
 		// The match is by object name, so the trigger collider must be named exactly
 		// Junction_Trigger.
-		if ((((UnityEngine.Object) other).name == "Junction_Trigger")) {
+		if ((other.name == "Junction_Trigger")) {
 			CrossingJunction();
 		}
 	}
 	
 	public virtual void  CrossingJunction()
 	{
-		if (!((AudioSource) audio).isPlaying) {
-			((AudioSource) audio).PlayOneShot(myClip);
+		if (!audio.isPlaying) {
+			audio.PlayOneShot(myClip);
 			// Pitch and volume are set after the one-shot starts. Speed 30 gives 1.5, which means
 			// pitch 1.5 and volume of about 0.23 at multiplier 1.
 			var mySpeed = ((SetGlobalSpeed) this.mySpeed.GetComponent("SetGlobalSpeed")).globalSpeed / 20f;
-			((AudioSource) audio).pitch = Mathf.Clamp(mySpeed, 1, 1.5f);
-			((AudioSource) audio).volume = Mathf.Clamp(mySpeed * volumeMultiplier / 6.5f, (float)0, 1f);
+			audio.pitch = Mathf.Clamp(mySpeed, 1, 1.5f);
+			audio.volume = Mathf.Clamp(mySpeed * volumeMultiplier / 6.5f, 0, 1f);
 		}
 	}
 }

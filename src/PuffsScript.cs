@@ -42,9 +42,9 @@ public class PuffsScript : MonoBehaviour
 	/// </summary>
 	public virtual void  playPuffSound(float delayA)
 	{
-		var rand1 = (int) UnityEngine.Random.Range(0, 4);
+		var rand1 = UnityEngine.Random.Range(0, 4);
 		myClip = puffSounds[rand1];
-		((AudioSource) audio).PlayOneShot(myClip);
+		audio.PlayOneShot(myClip);
 		
 		if ((count % 2 == 0)) {
 			StartCoroutine_Auto(WaitForIt(delayA * 0.8f));
@@ -74,7 +74,7 @@ public class PuffsScript : MonoBehaviour
 	public virtual void  Update()
 	{
 		if ((check && onTheGas)) {
-			animationSpeed = Mathf.Clamp(((SetGlobalSpeed) mySpeed.GetComponent("SetGlobalSpeed")).globalSpeed, (float)0, 20f);
+			animationSpeed = Mathf.Clamp(((SetGlobalSpeed) mySpeed.GetComponent("SetGlobalSpeed")).globalSpeed, 0, 20f);
 			// Speed 0 gives a 1.2 s gap, and speed 20 or more gives 0.3 s. Speed 10 gives 0.75 s.
 			normalizedSpeed = Mathf.Lerp(1.2f, 0.3f, animationSpeed / 20f);
 			playPuffSound(normalizedSpeed);
@@ -97,7 +97,7 @@ public class PuffsScript : MonoBehaviour
 		// The sum over 90 is the average over 30. BrakeSoundScript reads this value as its volume
 		// input.
 		myAveragedSpeed = (reading1 + reading2 + reading3) / 90;
-		((AudioSource) audio).pitch = Mathf.Clamp(myAveragedSpeed, 0.87f, 1.2f);
+		audio.pitch = Mathf.Clamp(myAveragedSpeed, 0.87f, 1.2f);
 		index++;
 	}
 }

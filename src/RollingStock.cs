@@ -24,7 +24,7 @@ public class RollingStock
 		if(length < 0) throw new Exception("stock connot have negative length");
 		if(null == gameObjName) throw new Exception("game object name cannot be null");
 
-		var gameObj = (GameObject)GameObject.Find(gameObjName);
+		var gameObj = GameObject.Find(gameObjName);
 
 		if(null == gameObj) throw new Exception("cannot find game object \"" + gameObjName + "\"");
 

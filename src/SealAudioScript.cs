@@ -16,8 +16,8 @@ public class SealAudioScript : MonoBehaviour
 	/// </summary>
 	public virtual void  SealNoise()
 	{
-		if (!((AudioSource) audio).isPlaying) {
-			((AudioSource) audio).PlayOneShot(Sound);
+		if (!audio.isPlaying) {
+			audio.PlayOneShot(Sound);
 		}
 	}
 }

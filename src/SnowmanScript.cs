@@ -9,7 +9,7 @@ public class SnowmanScript : MonoBehaviour
 	
 	public virtual void  Start()
 	{
-		myAnimation = ((Animation) animation)["SnowPose"];
+		myAnimation = animation["SnowPose"];
 	}
 	
 	public virtual void  NewSnowmanPose()
@@ -26,7 +26,7 @@ public class SnowmanScript : MonoBehaviour
 		// the clip play.
 		myAnimation.time = snowManPose;
 		myAnimation.enabled = true;
-		((Animation) animation).Sample();
+		animation.Sample();
 		myAnimation.enabled = false;
 	}
 }

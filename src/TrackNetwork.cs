@@ -79,7 +79,7 @@ public class TrackNetwork : ScriptableObject, OneToManyQueryInterface {
 	/// </summary>
 	public virtual TrackJunction addJunction(string name) {
 		TrackJunctionOneToMany j = new TrackJunctionOneToMany(name, this, "A");
-		j.addQueryObj((OneToManyQueryInterface)this);
+		j.addQueryObj(this);
 		_junctions[name] = j;
 		return j;
 	}
@@ -130,7 +130,7 @@ public class TrackNetwork : ScriptableObject, OneToManyQueryInterface {
 	}
 
 	public virtual TrackSegment getSegment(SegmentKey key) {
-		return (TrackSegment)_segments[key];
+		return _segments[key];
 	}
 
 	public virtual TrackSegment getSegmentById(int id) {
@@ -298,7 +298,7 @@ public class TrackNetwork : ScriptableObject, OneToManyQueryInterface {
 					mr.sharedMaterials = matArray;
 					
 					Renderer[] renders = new Renderer[1];
-					renders[0] = (Renderer)mr;
+					renders[0] = mr;
 					
 					// The LOD's vratio is used as its screen-relative transition height.
 					lodArray[lodIx] = new LOD(lod.get_vratio(), renders);
@@ -342,7 +342,7 @@ public class TrackNetwork : ScriptableObject, OneToManyQueryInterface {
 			else
 				vVal = (samples[divIx] - samples[0])*_vPerWorldUnit;
 
-			pt = (SpaceCurveValue)divisionList[divIx];
+			pt = divisionList[divIx];
 			Vector3 P = pt.P;
 			
 			//x should be inverted to align with Unity coords

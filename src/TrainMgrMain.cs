@@ -220,9 +220,9 @@ public class TrainMgrMain : MonoBehaviour {
 		if (Debugg._testPositionStart) {
 			// The segment name and offset pick the start spot; the test start uses offset 35 on
 			// another curve.
-			train = new Train(trainStock, new SegmentPosition(((TrackNetwork)network).getSegmentByIx("AlpineTrainV1p4_Curves__curve_track_Shape3", 0), 35f, true));	
+			train = new Train(trainStock, new SegmentPosition(network.getSegmentByIx("AlpineTrainV1p4_Curves__curve_track_Shape3", 0), 35f, true));	
 		} else { 
-			train = new Train(trainStock, new SegmentPosition(((TrackNetwork)network).getSegmentByIx("AlpineTrainV1p4_Curves__curve_track_1Shape", 0), 137.6946f, true));
+			train = new Train(trainStock, new SegmentPosition(network.getSegmentByIx("AlpineTrainV1p4_Curves__curve_track_1Shape", 0), 137.6946f, true));
 		}
 		
 		// Each observed name must match a public method on this class, which the notification
@@ -235,79 +235,79 @@ public class TrainMgrMain : MonoBehaviour {
 		NotificationCenter.DefaultCenter().AddObserver(this, "StoppedGame");
 		
 		// Track triggers
-		intoCave1 = new TrackTrigger(((TrackNetwork)network).getSegPos("SP_intoCave1"), Engine);
-		outOfCave1 = new TrackTrigger(((TrackNetwork)network).getSegPos("SP_outOfCave1"), Engine);
-		intoCave2 = new TrackTrigger(((TrackNetwork)network).getSegPos("SP_intoCave2"), Engine);
-		outOfCave2 = new TrackTrigger(((TrackNetwork)network).getSegPos("SP_outOfCave2"), Engine);
+		intoCave1 = new TrackTrigger(network.getSegPos("SP_intoCave1"), Engine);
+		outOfCave1 = new TrackTrigger(network.getSegPos("SP_outOfCave1"), Engine);
+		intoCave2 = new TrackTrigger(network.getSegPos("SP_intoCave2"), Engine);
+		outOfCave2 = new TrackTrigger(network.getSegPos("SP_outOfCave2"), Engine);
 		// Camera debug triggers
-		cave2ApproachA = new TrackTrigger(((TrackNetwork)network).getSegPos("SP_cave2ApproachA"), Engine);
-		cave2AwayA= new TrackTrigger(((TrackNetwork)network).getSegPos("SP_cave2AwayA"), Engine);
-		cave2ApproachB = new TrackTrigger(((TrackNetwork)network).getSegPos("SP_cave2ApproachB"), Engine);
-		cave2AwayB= new TrackTrigger(((TrackNetwork)network).getSegPos("SP_cave2AwayB"), Engine);
-		cave2Cam6InA = new TrackTrigger(((TrackNetwork)network).getSegPos("SP_cave2Cam6InA"), Engine);
-		cave2Cam6OutA = new TrackTrigger(((TrackNetwork)network).getSegPos("SP_cave2Cam6OutA"), Engine);
-		cave2Cam6InB = new TrackTrigger(((TrackNetwork)network).getSegPos("SP_cave2Cam6InB"), Engine);
-		cave2Cam6OutB = new TrackTrigger(((TrackNetwork)network).getSegPos("SP_cave2Cam6OutB"), Engine);
-		cave2Cam10InA = new TrackTrigger(((TrackNetwork)network).getSegPos("SP_cave2Cam10InA"), Engine);
-		cave2Cam10OutA = new TrackTrigger(((TrackNetwork)network).getSegPos("SP_cave2Cam10OutA"), Engine);
-		cave2Cam10InB = new TrackTrigger(((TrackNetwork)network).getSegPos("SP_cave2Cam10InB"), Engine);
-		cave2Cam10OutB = new TrackTrigger(((TrackNetwork)network).getSegPos("SP_cave2Cam10OutB"), Engine);
+		cave2ApproachA = new TrackTrigger(network.getSegPos("SP_cave2ApproachA"), Engine);
+		cave2AwayA= new TrackTrigger(network.getSegPos("SP_cave2AwayA"), Engine);
+		cave2ApproachB = new TrackTrigger(network.getSegPos("SP_cave2ApproachB"), Engine);
+		cave2AwayB= new TrackTrigger(network.getSegPos("SP_cave2AwayB"), Engine);
+		cave2Cam6InA = new TrackTrigger(network.getSegPos("SP_cave2Cam6InA"), Engine);
+		cave2Cam6OutA = new TrackTrigger(network.getSegPos("SP_cave2Cam6OutA"), Engine);
+		cave2Cam6InB = new TrackTrigger(network.getSegPos("SP_cave2Cam6InB"), Engine);
+		cave2Cam6OutB = new TrackTrigger(network.getSegPos("SP_cave2Cam6OutB"), Engine);
+		cave2Cam10InA = new TrackTrigger(network.getSegPos("SP_cave2Cam10InA"), Engine);
+		cave2Cam10OutA = new TrackTrigger(network.getSegPos("SP_cave2Cam10OutA"), Engine);
+		cave2Cam10InB = new TrackTrigger(network.getSegPos("SP_cave2Cam10InB"), Engine);
+		cave2Cam10OutB = new TrackTrigger(network.getSegPos("SP_cave2Cam10OutB"), Engine);
 		
-		intoAqua = new TrackTrigger(((TrackNetwork)network).getSegPos("SP_intoAqua"), Engine);
-		outOfAqua = new TrackTrigger(((TrackNetwork)network).getSegPos("SP_outOfAqua"), Engine);
+		intoAqua = new TrackTrigger(network.getSegPos("SP_intoAqua"), Engine);
+		outOfAqua = new TrackTrigger(network.getSegPos("SP_outOfAqua"), Engine);
 		
 		// Crystal, camera and nodal triggers follow PCar4, a car in the middle of the ten, so
 		// views change when the train's middle passes.
-		intoCrystal = new TrackTrigger(((TrackNetwork)network).getSegPos("SP_intoCrystal"), PCar4);
-		outOfCrystal = new TrackTrigger(((TrackNetwork)network).getSegPos("SP_outOfCrystal"), PCar4);
+		intoCrystal = new TrackTrigger(network.getSegPos("SP_intoCrystal"), PCar4);
+		outOfCrystal = new TrackTrigger(network.getSegPos("SP_outOfCrystal"), PCar4);
 		
-		enteringAquaTrack = new TrackTrigger(((TrackNetwork)network).getSegPos("SP_enteringAquaTrack"), Engine);
-		leavingAquaTrack = new TrackTrigger(((TrackNetwork)network).getSegPos("SP_leavingAquaTrack"), Engine);
+		enteringAquaTrack = new TrackTrigger(network.getSegPos("SP_enteringAquaTrack"), Engine);
+		leavingAquaTrack = new TrackTrigger(network.getSegPos("SP_leavingAquaTrack"), Engine);
 		
-		enterAquaCam15 = new TrackTrigger(((TrackNetwork)network).getSegPos("SP_enterAquaCam15"), PCar4);
-		exitAquaCam15 = new TrackTrigger(((TrackNetwork)network).getSegPos("SP_exitAquaCam15"), PCar4);
+		enterAquaCam15 = new TrackTrigger(network.getSegPos("SP_enterAquaCam15"), PCar4);
+		exitAquaCam15 = new TrackTrigger(network.getSegPos("SP_exitAquaCam15"), PCar4);
 		
-		enterAquaCam16 = new TrackTrigger(((TrackNetwork)network).getSegPos("SP_enterAquaCam16"), PCar4);
-		exitAquaCam16 = new TrackTrigger(((TrackNetwork)network).getSegPos("SP_exitAquaCam16"), PCar4);
+		enterAquaCam16 = new TrackTrigger(network.getSegPos("SP_enterAquaCam16"), PCar4);
+		exitAquaCam16 = new TrackTrigger(network.getSegPos("SP_exitAquaCam16"), PCar4);
 		
-		approachingTubes = new TrackTrigger(((TrackNetwork)network).getSegPos("SP_approachingTubes"), PCar4);
-		leavingTubes = new TrackTrigger(((TrackNetwork)network).getSegPos("SP_leavingTubes"), PCar4);
+		approachingTubes = new TrackTrigger(network.getSegPos("SP_approachingTubes"), PCar4);
+		leavingTubes = new TrackTrigger(network.getSegPos("SP_leavingTubes"), PCar4);
 		
-		NodalCam1Up = new TrackTrigger(((TrackNetwork)network).getSegPos("NodalCam1Up"), PCar4);
-		NodalCam1Down = new TrackTrigger(((TrackNetwork)network).getSegPos("NodalCam1Down"), PCar4);
-		NodalCam1DownA = new TrackTrigger(((TrackNetwork)network).getSegPos("NodalCam1DownA"), PCar4);
+		NodalCam1Up = new TrackTrigger(network.getSegPos("NodalCam1Up"), PCar4);
+		NodalCam1Down = new TrackTrigger(network.getSegPos("NodalCam1Down"), PCar4);
+		NodalCam1DownA = new TrackTrigger(network.getSegPos("NodalCam1DownA"), PCar4);
 		
-		NodalCam2UpA = new TrackTrigger(((TrackNetwork)network).getSegPos("NodalCam2UpA"), PCar4);
-		NodalCam2UpB = new TrackTrigger(((TrackNetwork)network).getSegPos("NodalCam2UpB"), PCar4);
-		NodalCam2Down = new TrackTrigger(((TrackNetwork)network).getSegPos("NodalCam2Down"), PCar4);
+		NodalCam2UpA = new TrackTrigger(network.getSegPos("NodalCam2UpA"), PCar4);
+		NodalCam2UpB = new TrackTrigger(network.getSegPos("NodalCam2UpB"), PCar4);
+		NodalCam2Down = new TrackTrigger(network.getSegPos("NodalCam2Down"), PCar4);
 		
-		NodalCam4Up = new TrackTrigger(((TrackNetwork)network).getSegPos("NodalCam4Up"), PCar4);
-		NodalCam4Down = new TrackTrigger(((TrackNetwork)network).getSegPos("NodalCam4Down"), PCar4);
+		NodalCam4Up = new TrackTrigger(network.getSegPos("NodalCam4Up"), PCar4);
+		NodalCam4Down = new TrackTrigger(network.getSegPos("NodalCam4Down"), PCar4);
 	
-		NodalCam5Up = new TrackTrigger(((TrackNetwork)network).getSegPos("NodalCam5Up"), PCar4);
-		NodalCam5Down = new TrackTrigger(((TrackNetwork)network).getSegPos("NodalCam5Down"), PCar4);
+		NodalCam5Up = new TrackTrigger(network.getSegPos("NodalCam5Up"), PCar4);
+		NodalCam5Down = new TrackTrigger(network.getSegPos("NodalCam5Down"), PCar4);
 	
-		NodalCam6Up = new TrackTrigger(((TrackNetwork)network).getSegPos("NodalCam6Up"), PCar4);
-		NodalCam6Down = new TrackTrigger(((TrackNetwork)network).getSegPos("NodalCam6Down"), PCar4);
+		NodalCam6Up = new TrackTrigger(network.getSegPos("NodalCam6Up"), PCar4);
+		NodalCam6Down = new TrackTrigger(network.getSegPos("NodalCam6Down"), PCar4);
 		
-		NodalCam7Up = new TrackTrigger(((TrackNetwork)network).getSegPos("NodalCam7Up"), PCar4);
-		NodalCam7Down = new TrackTrigger(((TrackNetwork)network).getSegPos("NodalCam7Down"), PCar4);
+		NodalCam7Up = new TrackTrigger(network.getSegPos("NodalCam7Up"), PCar4);
+		NodalCam7Down = new TrackTrigger(network.getSegPos("NodalCam7Down"), PCar4);
 		
-		NodalCam8Up = new TrackTrigger(((TrackNetwork)network).getSegPos("NodalCam8Up"), PCar4);
-		NodalCam8DownA = new TrackTrigger(((TrackNetwork)network).getSegPos("NodalCam8DownA"), PCar4);
-		NodalCam8DownB = new TrackTrigger(((TrackNetwork)network).getSegPos("NodalCam8DownB"), PCar4);
+		NodalCam8Up = new TrackTrigger(network.getSegPos("NodalCam8Up"), PCar4);
+		NodalCam8DownA = new TrackTrigger(network.getSegPos("NodalCam8DownA"), PCar4);
+		NodalCam8DownB = new TrackTrigger(network.getSegPos("NodalCam8DownB"), PCar4);
 		
-		NodalCam9Up = new TrackTrigger(((TrackNetwork)network).getSegPos("NodalCam9Up"), PCar4);
+		NodalCam9Up = new TrackTrigger(network.getSegPos("NodalCam9Up"), PCar4);
 		
 	}
 
 	public void SwitchPointsLeft() {
-		((TrackNetwork)network).setExitName("L");
+		network.setExitName("L");
 		AppAnalytics.logEvent("Controls/L");
 	}
 
 	public void SwitchPointsRight() {
-		((TrackNetwork)network).setExitName("R");
+		network.setExitName("R");
 		AppAnalytics.logEvent("Controls/R");
 	}
 

@@ -12,7 +12,7 @@ public class Turn_Engine_Wheels : MonoBehaviour
 	
 	public virtual void  Start()
 	{
-		myAnimation = ((Animation) animation)["Turn_Wheels"];
+		myAnimation = animation["Turn_Wheels"];
 	}
 	
 	public virtual void  Update()

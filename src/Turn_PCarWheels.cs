@@ -12,7 +12,7 @@ public class Turn_PCarWheels : MonoBehaviour
 	
 	public virtual void  Start()
 	{
-		myAnimation = ((Animation) animation)["P_wagon_loop"];
+		myAnimation = animation["P_wagon_loop"];
 	}
 	
 	public virtual void  Update()

@@ -12,7 +12,7 @@ public class Turn_WagonWheels : MonoBehaviour
 	
 	public virtual void  Start()
 	{
-		myAnimation = ((Animation) animation)["Carriage_wheel_loop"];
+		myAnimation = animation["Carriage_wheel_loop"];
 	}
 	
 	public virtual void  Update()

@@ -16,8 +16,8 @@ public class YetiEchoScript : MonoBehaviour
 	/// </summary>
 	public virtual void  YetiOn()
 	{
-		if (!((AudioSource) audio).isPlaying) {
-			((AudioSource) audio).PlayOneShot(myYetiSound);
+		if (!audio.isPlaying) {
+			audio.PlayOneShot(myYetiSound);
 		}
 	}
 }

@@ -30,10 +30,10 @@ public class YetiTalkScript : MonoBehaviour
 	/// </summary>
 	public virtual void  YetiTalk()
 	{
-		if ((yetiSounds && !((AudioSource) audio).isPlaying)) {
+		if ((yetiSounds && !audio.isPlaying)) {
 			// Integer Range gives 0–5, so Sound needs six clips.
 			var rand1 = UnityEngine.Random.Range(0, 6);
-			((AudioSource) audio).PlayOneShot(Sound[rand1]);
+			audio.PlayOneShot(Sound[rand1]);
 		}
 	}
 }

@@ -34,10 +34,10 @@ public class marineSoundScript : MonoBehaviour
 	
 	public virtual void  WhaleSing()
 	{
-		if ((underwater && !((AudioSource) audio).isPlaying)) {
+		if ((underwater && !audio.isPlaying)) {
 			// Integer Range gives 0–2, so whaleSounds needs three clips.
-			whaleSongIndex = (int) UnityEngine.Random.Range(0, 3);
-			((AudioSource) audio).PlayOneShot(whaleSounds[whaleSongIndex]);
+			whaleSongIndex = UnityEngine.Random.Range(0, 3);
+			audio.PlayOneShot(whaleSounds[whaleSongIndex]);
 		}
 	}
 	

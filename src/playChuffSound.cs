@@ -10,6 +10,6 @@ public class playChuffSound : MonoBehaviour
 	/// </summary>
 	public virtual void  playChuff()
 	{
-		((AudioSource) audio).Play();
+		audio.Play();
 	}
 }

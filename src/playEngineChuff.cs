@@ -9,6 +9,6 @@ public class playEngineChuff : MonoBehaviour
 	/// </summary>
 	public virtual void  Start()
 	{
-		((AudioSource) audio).Play();
+		audio.Play();
 	}
 }
