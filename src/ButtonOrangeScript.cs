@@ -116,11 +116,10 @@ public class ButtonOrangeScript : MonoBehaviour {
 		// This path runs even when the game is not running.
 		for(int i = 0 ; i < Input.touchCount ; i++){
 			Touch touch = Input.GetTouch(i);
-			Touch thisTouch = Input.GetTouch(i);
 			
 			//Go through any touches we may register from the player
 			//On the correct touch
-			if(thisTouch.phase == TouchPhase.Began && guiTexture.HitTest(touch.position )){
+			if(touch.phase == TouchPhase.Began && guiTexture.HitTest(touch.position )){
 			
 				//Double tap changes the music track
 				if(Time.time - lastClick < 1f){

@@ -13,18 +13,16 @@ public class HideAqua : MonoBehaviour {
 	
 	public virtual void  EnteringAquaTunnel (){
  		
-		float newY = 0;
  		Vector3 pos = transform.position;
-		pos.y = newY;
+		pos.y = 0;
 		transform.position = pos;
 
 	}	
 	
 	public virtual void  ExitingAquaTunnel (){
  		
-		float newY = -100;
  		Vector3 pos = transform.position;
-		pos.y = newY;
+		pos.y = -100;
 		transform.position = pos;
 
 	}		

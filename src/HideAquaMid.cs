@@ -11,18 +11,16 @@ public class HideAquaMid : MonoBehaviour {
 	
 	public virtual void  EnteringAquaTrack (){
  		
-		float newY = 0;
  		Vector3 pos = transform.position;
-		pos.y = newY;
+		pos.y = 0;
 		transform.position = pos;
 
 	}	
 	
 	public virtual void  LeavingAquaTrack (){
  		
-		float newY = -100;
  		Vector3 pos = transform.position;
-		pos.y = newY;
+		pos.y = -100;
 		transform.position = pos;
 
 	}		

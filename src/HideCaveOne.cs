@@ -12,9 +12,8 @@ public class HideCaveOne : MonoBehaviour {
 	
 	public virtual void  ApproachingCave2 (){
  		
-		float newY = -100;
  		Vector3 pos = transform.position;
-		pos.y = newY;
+		pos.y = -100;
 		transform.position = pos;
 		
 		Debug.Log("Should be Approaching cave 2 and hiding cave 1");
@@ -23,9 +22,8 @@ public class HideCaveOne : MonoBehaviour {
 	
 	public virtual void  AwayFromCave2 (){
  		
-		float newY = 0;
  		Vector3 pos = transform.position;
-		pos.y = newY;
+		pos.y = 0;
 		transform.position = pos;
 
 	}	
@@ -35,9 +33,8 @@ public class HideCaveOne : MonoBehaviour {
 	/// </summary>
 	public virtual void  EnteringAquaTrack (){
  		
-		float newY = -100;
  		Vector3 pos = transform.position;
-		pos.y = newY;
+		pos.y = -100;
 		transform.position = pos;
 		((ParticleEmitter)smoke.GetComponent(typeof(ParticleEmitter))).emit = false;
 
@@ -45,9 +42,8 @@ public class HideCaveOne : MonoBehaviour {
 	
 	public virtual void  LeavingAquaTrack (){
  		
-		float newY = 0;
  		Vector3 pos = transform.position;
-		pos.y = newY;
+		pos.y = 0;
 		transform.position = pos;
 		((ParticleEmitter)smoke.GetComponent(typeof(ParticleEmitter))).emit = true;
 

@@ -10,18 +10,16 @@ public class HideCaveTwoInner : MonoBehaviour {
 	
 	public virtual void  EnteringCave2 (){
  		
-		float newY = 0;
  		Vector3 pos = transform.position;
-		pos.y = newY;
+		pos.y = 0;
 		transform.position = pos;
 
 	}	
 	
 	public virtual void  ExitingCave2 (){
  		
-		float newY = -100;
  		Vector3 pos = transform.position;
-		pos.y = newY;
+		pos.y = -100;
 		transform.position = pos;
 
 	}	

@@ -11,27 +11,24 @@ public class HideCaveTwoOuter : MonoBehaviour {
 	
 	public virtual void  ApproachingCave2 (){
  		
-		float newY = 0;
  		Vector3 pos = transform.position;
-		pos.y = newY;
+		pos.y = 0;
 		transform.position = pos;
 
 	}	
 	
 	public virtual void  AwayFromCave2 (){
  		
-		float newY = -100;
  		Vector3 pos = transform.position;
-		pos.y = newY;
+		pos.y = -100;
 		transform.position = pos;
 
 	}	
 	
 	public virtual void  EnteringCave1 (){
  		
-		float newY = -100;
  		Vector3 pos = transform.position;
-		pos.y = newY;
+		pos.y = -100;
 		transform.position = pos;
 
 	}	

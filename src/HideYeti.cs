@@ -9,18 +9,16 @@ public class HideYeti : MonoBehaviour {
 	
 	public virtual void  YetiOn (){
  		
-		float newY = 0;
  		Vector3 pos = transform.position;
-		pos.y = newY;
+		pos.y = 0;
 		transform.position = pos;
 
 	}	
 	
 	public virtual void  YetiOff (){
  		
-		float newY = -100;
  		Vector3 pos = transform.position;
-		pos.y = newY;
+		pos.y = -100;
 		transform.position = pos;
 
 	}	

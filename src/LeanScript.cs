@@ -50,17 +50,17 @@ public class LeanScript : MonoBehaviour {
 			// 40 * 50/75000 ≈ 0.53.
 			float tempL = (nodeLeftAngle[i] * Mathf.Clamp(((gs - startLeanSpeed) * leanMult),0,myMaxSpeed) * (leanAngle/75000));			
 			Quaternion tq = nodePL[i].localRotation;
-			nodePL[i].localRotation = tq = new Quaternion(tempL,tq.y,tq.z,tq.w);;
+			nodePL[i].localRotation = new Quaternion(tempL,tq.y,tq.z,tq.w);
 			float tempR = (nodeRightAngle[i] * Mathf.Clamp(((gs - startLeanSpeed) * leanMult),0,myMaxSpeed) * (leanAngle/75000));
 			tq = nodePR[i].localRotation;
-			nodePR[i].localRotation = tq = new Quaternion(tempR,tq.y,tq.z,tq.w);
+			nodePR[i].localRotation = new Quaternion(tempR,tq.y,tq.z,tq.w);
 		}
 		// The tenth pivot pair has no following node, so it reuses bend 8.
 		float tempLa = (nodeLeftAngle[8] * Mathf.Clamp(((gs - startLeanSpeed) * leanMult),0,myMaxSpeed) * (leanAngle/75000));
 		Quaternion tqa = nodePL[9].localRotation;
-		nodePL[9].localRotation = tqa = new Quaternion(tempLa,tqa.y,tqa.z,tqa.w);
+		nodePL[9].localRotation = new Quaternion(tempLa,tqa.y,tqa.z,tqa.w);
 		float tempRa = (nodeRightAngle[8] * Mathf.Clamp(((gs - startLeanSpeed) * leanMult),0,myMaxSpeed) * (leanAngle/75000));
 		Quaternion tqaa = nodePR[9].localRotation;
-		nodePR[9].localRotation = tqaa = new Quaternion(tempRa,tqaa.y,tqaa.z,tqaa.w);
+		nodePR[9].localRotation = new Quaternion(tempRa,tqaa.y,tqaa.z,tqaa.w);
 	}
 }

@@ -6,7 +6,5 @@ using System;
 [Serializable]
 public class Manta_curve__Network : AlpineTrainNetwork {
 	public Manta_curve__Network(){
-		TrackSegment seg0= null;
-		TrackPiece pc0= null;
 	}
 }

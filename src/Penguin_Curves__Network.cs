@@ -6,7 +6,5 @@ using System;
 [Serializable]
 public class Penguin_Curves__Network : AlpineTrainNetwork {
 	public Penguin_Curves__Network(){
-		TrackSegment seg0= null;
-		TrackPiece pc0= null;
 	}
 }

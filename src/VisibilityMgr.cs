@@ -138,9 +138,8 @@ public class VisibilityMgr : MonoBehaviour
     {
         // Moves only the height to -100, out of view, keeping x and z; the exit handler sets it
         // back to 0.
-        float yValue = -100f;
         Vector3 position = billboardsGO.transform.position;
-        position.y = yValue;
+        position.y = -100f;
         billboardsGO.transform.position = position;
 
         // Mesh and skinned renderers are both switched so animated mountain parts hide too.
@@ -168,9 +167,8 @@ public class VisibilityMgr : MonoBehaviour
     public virtual void ExitingAquaTunnel()
     {
         // Puts the billboards at height 0 whatever height they had before entry.
-        float yValue = 0;
         Vector3 position = billboardsGO.transform.position;
-        position.y = yValue;
+        position.y = 0;
         billboardsGO.transform.position = position;
 
         foreach (MeshRenderer mr in MountainGO.GetComponentsInChildren<MeshRenderer>())

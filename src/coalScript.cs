@@ -35,9 +35,8 @@ public class coalScript : MonoBehaviour
 			}
 			
 			messagedNoMoreCoal = true;
-			var y1 = 0;
 			var vars5 = transform.localScale;
-			vars5.y = y1;
+			vars5.y = 0;
 			transform.localScale = vars5;
 		}
 	}
