@@ -71,18 +71,18 @@ public class BlueButtonScript : MonoBehaviour {
 		
 		//Scale the gui
 		
-		float yScale = 200*scaleFactor;
+		float xScale = 200*scaleFactor;
 		Rect rect = guiTexture.pixelInset ;
-		float xScale;
+		float yScale;
 		Rect rect1;
 		
-		rect.width = yScale ;
+		rect.width = xScale ;
 		
 		guiTexture.pixelInset = rect;
 		
-		xScale = 200*scaleFactor;
+		yScale = 200*scaleFactor;
 		rect1 = guiTexture.pixelInset ;
-		rect1.height = xScale ;
+		rect1.height = yScale ;
 		
 		
 		guiTexture.pixelInset = rect1 ;

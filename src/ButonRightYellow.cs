@@ -79,18 +79,18 @@ public class ButonRightYellow : MonoBehaviour {
 		
 		//Scale the gui
 		
-		float yScale = 180*scaleFactor;
+		float xScale = 180*scaleFactor;
 		Rect rect = guiTexture.pixelInset ;
-		float xScale;
+		float yScale;
 		Rect rect1;
 		
-		rect.width = yScale ;
+		rect.width = xScale ;
 		
 		guiTexture.pixelInset = rect;
 		
-		xScale = 180*scaleFactor;
+		yScale = 180*scaleFactor;
 		rect1 = guiTexture.pixelInset ;
-		rect1.height = xScale ;
+		rect1.height = yScale ;
 		
 		
 		guiTexture.pixelInset = rect1 ;

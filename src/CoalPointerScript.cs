@@ -47,9 +47,9 @@ public class CoalPointerScript : MonoBehaviour {
 		
 		//Then worry about where to place it
 		float xPos = Screen.width - xoffset*scaleFactor;
-		Vector3 myTransform   = transform.localPosition;
-		myTransform.x = xPos ;
-		transform.localPosition = myTransform;
+		Vector3 localPos   = transform.localPosition;
+		localPos.x = xPos ;
+		transform.localPosition = localPos;
 	}
 	#endregion
 	

@@ -89,9 +89,9 @@ public class CoalTriggerScript : MonoBehaviour {
 				// Coal height scales with percent left: lerpVal 100 gives a y scale of 1.1, 50
 				// gives 0.55.
 				float newScaleY = 1.1f * (lerpVal/100);
-	   			Vector3 		setCoalScale					= coalObj.transform.localScale;
-							  	setCoalScale.y 					= newScaleY;	
-				  						coalObj.transform.localScale = setCoalScale;
+	   			Vector3 		coalScale					= coalObj.transform.localScale;
+							  	coalScale.y 					= newScaleY;	
+				  						coalObj.transform.localScale = coalScale;
 			}
 				
 				

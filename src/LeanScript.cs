@@ -48,19 +48,19 @@ public class LeanScript : MonoBehaviour {
 			nodeRightAngle[i] = Mathf.Clamp(nodeNormBend[i], -gforceClamp, 0);
 			// Lean starts only above startLeanSpeed. For example, bend 20 at speed 60 gives 20 *
 			// 40 * 50/75000 ≈ 0.53.
-			float tempL = (nodeLeftAngle[i] * Mathf.Clamp(((gs - startLeanSpeed) * leanMult),0,myMaxSpeed) * (leanAngle/75000));			
+			float leftLean = (nodeLeftAngle[i] * Mathf.Clamp(((gs - startLeanSpeed) * leanMult),0,myMaxSpeed) * (leanAngle/75000));			
 			Quaternion tq = nodePL[i].localRotation;
-			nodePL[i].localRotation = new Quaternion(tempL,tq.y,tq.z,tq.w);
-			float tempR = (nodeRightAngle[i] * Mathf.Clamp(((gs - startLeanSpeed) * leanMult),0,myMaxSpeed) * (leanAngle/75000));
+			nodePL[i].localRotation = new Quaternion(leftLean,tq.y,tq.z,tq.w);
+			float rightLean = (nodeRightAngle[i] * Mathf.Clamp(((gs - startLeanSpeed) * leanMult),0,myMaxSpeed) * (leanAngle/75000));
 			tq = nodePR[i].localRotation;
-			nodePR[i].localRotation = new Quaternion(tempR,tq.y,tq.z,tq.w);
+			nodePR[i].localRotation = new Quaternion(rightLean,tq.y,tq.z,tq.w);
 		}
 		// The tenth pivot pair has no following node, so it reuses bend 8.
-		float tempLa = (nodeLeftAngle[8] * Mathf.Clamp(((gs - startLeanSpeed) * leanMult),0,myMaxSpeed) * (leanAngle/75000));
+		float lastLeftLean = (nodeLeftAngle[8] * Mathf.Clamp(((gs - startLeanSpeed) * leanMult),0,myMaxSpeed) * (leanAngle/75000));
 		Quaternion tqa = nodePL[9].localRotation;
-		nodePL[9].localRotation = new Quaternion(tempLa,tqa.y,tqa.z,tqa.w);
-		float tempRa = (nodeRightAngle[8] * Mathf.Clamp(((gs - startLeanSpeed) * leanMult),0,myMaxSpeed) * (leanAngle/75000));
+		nodePL[9].localRotation = new Quaternion(lastLeftLean,tqa.y,tqa.z,tqa.w);
+		float lastRightLean = (nodeRightAngle[8] * Mathf.Clamp(((gs - startLeanSpeed) * leanMult),0,myMaxSpeed) * (leanAngle/75000));
 		Quaternion tqaa = nodePR[9].localRotation;
-		nodePR[9].localRotation = new Quaternion(tempRa,tqaa.y,tqaa.z,tqaa.w);
+		nodePR[9].localRotation = new Quaternion(lastRightLean,tqaa.y,tqaa.z,tqaa.w);
 	}
 }

@@ -23,10 +23,10 @@ public class MantaScript : MonoBehaviour {
 		}
 				
 		SpaceCurveValue p = mantaSpline.interpolate(pos);
-		Vector3 temp = TrainGeometry.getEulerAngles(p.Pdot);
+		Vector3 euler = TrainGeometry.getEulerAngles(p.Pdot);
 		// Negating z here and x of the position mirrors the path.
-		temp.z = -temp.z;
-		transform.eulerAngles = temp;
+		euler.z = -euler.z;
+		transform.eulerAngles = euler;
 		p.P.x = p.P.x*-1;
 		transform.position = p.P;
 	}

@@ -23,9 +23,9 @@ public class Pcar1_Junction : MonoBehaviour
 			audio.PlayOneShot(myClip);
 			// Pitch and volume are set after the one-shot starts. Speed 30 gives 1.5, which means
 			// pitch 1.5 and volume of about 0.23 at multiplier 1.
-			var mySpeed = ((SetGlobalSpeed) this.mySpeed.GetComponent("SetGlobalSpeed")).globalSpeed / 20f;
-			audio.pitch = Mathf.Clamp(mySpeed, 1, 1.5f);
-			audio.volume = Mathf.Clamp(mySpeed * volumeMultiplier / 6.5f, 0, 1f);
+			var scaledSpeed = ((SetGlobalSpeed) this.mySpeed.GetComponent("SetGlobalSpeed")).globalSpeed / 20f;
+			audio.pitch = Mathf.Clamp(scaledSpeed, 1, 1.5f);
+			audio.volume = Mathf.Clamp(scaledSpeed * volumeMultiplier / 6.5f, 0, 1f);
 		}
 	}
 }

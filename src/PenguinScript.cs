@@ -40,9 +40,9 @@ public class PenguinScript : MonoBehaviour {
 		}
 				
 		SpaceCurveValue p = penguinSpline.interpolate(pos);
-		Vector3 temp = TrainGeometry.getEulerAngles(p.Pdot);
-		temp.z = -temp.z;
-		transform.eulerAngles = temp;
+		Vector3 euler = TrainGeometry.getEulerAngles(p.Pdot);
+		euler.z = -euler.z;
+		transform.eulerAngles = euler;
 		p.P.x = p.P.x*-1;
 		transform.position = p.P;
 	}

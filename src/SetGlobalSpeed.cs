@@ -112,8 +112,8 @@ public class SetGlobalSpeed : MonoBehaviour {
 			updateSpeedPointer(pointerAngle);
 			
 			// Distance this frame is frame time × speed × 0.6.
-			float speed = Time.smoothDeltaTime * globalSpeed * 0.60f;
-			TrainMgrMain.moveTrain(speed);
+			float distance = Time.smoothDeltaTime * globalSpeed * 0.60f;
+			TrainMgrMain.moveTrain(distance);
 		}
 	}		
 }

@@ -63,9 +63,9 @@ public class SmokeScript : MonoBehaviour
 			((ParticleEmitter) GetComponent("ParticleEmitter")).minSize = size;
 			((ParticleEmitter) GetComponent("ParticleEmitter")).maxSize = size;
 			((ParticleAnimator) GetComponent("ParticleAnimator")).damping = 0.3f;
-			var vars1 = ((ParticleEmitter) GetComponent("ParticleEmitter")).localVelocity;
-			vars1.y = 2.6f;
-			((ParticleEmitter) GetComponent("ParticleEmitter")).localVelocity = vars1;
+			var velocity = ((ParticleEmitter) GetComponent("ParticleEmitter")).localVelocity;
+			velocity.y = 2.6f;
+			((ParticleEmitter) GetComponent("ParticleEmitter")).localVelocity = velocity;
 			((ParticleEmitter) GetComponent("ParticleEmitter")).rndVelocity = new Vector3(0.7f, 0.7f, 0.7f);
 		}
 		
@@ -88,9 +88,9 @@ public class SmokeScript : MonoBehaviour
 			((ParticleEmitter) GetComponent("ParticleEmitter")).minSize = 0.2f;
 			((ParticleEmitter) GetComponent("ParticleEmitter")).maxSize = 0.2f;
 			((ParticleAnimator) GetComponent("ParticleAnimator")).damping = 0.9f;
-			var vars1 = ((ParticleEmitter) GetComponent("ParticleEmitter")).localVelocity;
-			vars1.y = 0.3f;
-			((ParticleEmitter) GetComponent("ParticleEmitter")).localVelocity = vars1;
+			var velocity = ((ParticleEmitter) GetComponent("ParticleEmitter")).localVelocity;
+			velocity.y = 0.3f;
+			((ParticleEmitter) GetComponent("ParticleEmitter")).localVelocity = velocity;
 			((ParticleEmitter) GetComponent("ParticleEmitter")).rndVelocity = new Vector3(0, 0, 0);
 		}
 	}

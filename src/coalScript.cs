@@ -21,9 +21,9 @@ public class coalScript : MonoBehaviour
 		coalLeft -= Time.deltaTime / 4.5f;
 		// For example, 50 units of coal give a y scale of 0.55.
 		var scaleVal = 1.1f * (coalLeft / 100);
-		var vars1 = transform.localScale;
-		vars1.y = scaleVal;
-		transform.localScale = vars1;
+		var coalScale = transform.localScale;
+		coalScale.y = scaleVal;
+		transform.localScale = coalScale;
 		
 		if (coalLeft < 0) {
 			coalLeft = 0;
@@ -35,9 +35,9 @@ public class coalScript : MonoBehaviour
 			}
 			
 			messagedNoMoreCoal = true;
-			var vars5 = transform.localScale;
-			vars5.y = 0;
-			transform.localScale = vars5;
+			var emptyScale = transform.localScale;
+			emptyScale.y = 0;
+			transform.localScale = emptyScale;
 		}
 	}
 }
